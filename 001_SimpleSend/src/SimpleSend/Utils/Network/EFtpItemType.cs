@@ -1,0 +1,11 @@
+namespace SimpleSend.Utils.Network
+{
+	/// <summary>
+	/// Distinguishes remote files from folders in FTP listings.
+	/// </summary>
+	public enum EFtpItemType
+	{
+		File,
+		Folder
+	}
+}
