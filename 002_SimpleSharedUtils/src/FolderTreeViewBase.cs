@@ -28,7 +28,7 @@ namespace SimpleShared.Utils
         /// <param name="nodeCollection">Tree Nodes (child nodes) that correspond to the current path.</param>
         /// <param name="path">File path that we are trying to navigate.</param>
         /// <returns>False if nodeCollection doesn't contain the node passed in path.</returns>
-        private bool NavigateTree(TreeNodeCollection nodeCollection, string path)
+        protected bool NavigateTree(TreeNodeCollection nodeCollection, string path)
         {
             bool result = false;
             for (int i = 0; i < nodeCollection.Count; i++)

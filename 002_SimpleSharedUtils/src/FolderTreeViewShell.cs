@@ -31,7 +31,7 @@ namespace SimpleShared.Utils
         /// </summary>
         public virtual void RefreshRootNode() { ShellOperations.RefreshRootNode(this); }
 
-        protected override string GetFilePath(TreeNode node) { return ShellOperations.GetFilePath(SelectedNode); }
+        protected override string GetFilePath(TreeNode node) { return ShellOperations.GetFilePath(node); }
 
         /// <summary>
         /// Filling the tree is delegated to ShellOperations. The base class calls this from

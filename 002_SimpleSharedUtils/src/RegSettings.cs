@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using Simple.FileFunctions;
 
 namespace SimpleShared.Utils
 {

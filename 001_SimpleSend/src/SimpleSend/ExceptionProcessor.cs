@@ -2,9 +2,8 @@ using System;
 using System.Diagnostics;
 
 using Simple.FileFunctions;
-using Simple.Windows.Forms;
 
-namespace SimpleSend
+namespace SimpleSend.BLL
 {
 	/// <summary>
 	/// Processing exceptions

@@ -5,6 +5,7 @@ using System.Reflection;
 using Simple.FileFunctions;
 using SimpleRegister;
 using SimpleShared.Utils;
+using DebugLog = SimpleShared.Utils.DebugLog;
 
 
 namespace SimpleShared

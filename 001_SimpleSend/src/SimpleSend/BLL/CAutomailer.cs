@@ -9,6 +9,7 @@ using SimpleSend.TabPages;
 using Simple.FileFunctions;
 using System.Data;
 using SimpleShared.Utils;
+using ODBCHelper = SimpleSend.Utils.ODBCHelper;
 
 namespace SimpleSend.BLL
 {
@@ -234,7 +235,7 @@ namespace SimpleSend.BLL
     public void ProcessTransfer(ReportProgressDelegate worker, CTransferItem item, 
       bool doEvents, List<CFileSet> fileSets)
     {
-      ODBCHelper odbc = new ODBCHelper(ConnectionString, m_ConnectionType);
+      ODBCHelper odbc = new ODBCHelper(ConnectionString, (SimpleSend.Utils.EConnectionType)m_ConnectionType);
       string idFieldName = RegSettings.Instance.IDFieldName;
       DataTable dt;
       if (Options.SendOnUniqueValues)

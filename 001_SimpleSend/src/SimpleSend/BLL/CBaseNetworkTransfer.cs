@@ -116,7 +116,7 @@ namespace SimpleSend.BLL
                 size += fileSet.Size;
               else
                 throw new ApplicationException(String.Format(
-                  Localization.Localizer.GetString("Common_FileSetIsNotFound"),
+                  Localizer.GetString("Common_FileSetIsNotFound"),
                   fileSetName));
             }
           }
@@ -207,12 +207,12 @@ namespace SimpleSend.BLL
     public override void ChangeReferences(string oldName, string newName)
     {
       base.ChangeReferences(oldName, newName);
-      // A renamed file set keeps its position in each list. A key that maps to a null list would
-      // throw here, unlike in Size and TransferItems.
+      // A renamed file set keeps its position in each list. Keys that map to null are skipped,
+      // as in Size and TransferItems.
       foreach(string s in m_dicItems.Keys)
       {
         List<string> fileSets = m_dicItems[s];
-        if(fileSets.Contains(oldName))
+        if(fileSets != null && fileSets.Contains(oldName))
         {
           int index = fileSets.IndexOf(oldName);
           fileSets.Insert(index, newName);

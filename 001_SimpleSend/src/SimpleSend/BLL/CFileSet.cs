@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
-using SimpleShared.Forms;
 using System.Xml.Serialization;
 using SimpleShared.Utils;
 using Simple.FileFunctions;
+using DebugLog = SimpleShared.Utils.DebugLog;
 
 
 namespace SimpleSend.BLL

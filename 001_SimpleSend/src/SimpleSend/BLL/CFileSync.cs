@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Simple.FileFunctions;
-using Simple.Windows.Forms;
 
 using SimpleSend.Forms;
 using SimpleSend.Utils.Network;
@@ -323,9 +322,18 @@ namespace SimpleSend.BLL
 		#region CBaseItem Members
 
 
+		/// <summary>
+		/// Renames the sync itself or a file set it sends, in place in each destination's list.
+		/// </summary>
 		public override void ChangeReferences(string oldName, string newName)
 		{
-	
+			base.ChangeReferences(oldName, newName);
+			foreach (List<string> fileSets in m_dicItems.Values)
+			{
+				int index = fileSets == null ? -1 : fileSets.IndexOf(oldName);
+				if (index >= 0)
+					fileSets[index] = newName;
+			}
 		}
 
 		#endregion

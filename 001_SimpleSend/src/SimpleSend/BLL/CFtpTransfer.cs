@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.IO;
 using System.Threading;
 using FtpLib;
-using FtpLib.ListParsing;
 using SimpleSend.Forms;
 using System.Xml.Serialization;
 using SimpleShared.Utils;

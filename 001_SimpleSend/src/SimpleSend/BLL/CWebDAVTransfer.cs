@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using SimpleShared.Utils;
-using SimpleShared.Utils.Network;
 using SimpleSend.Utils;
-using SimpleRegister.Core;
+using SimpleSend.Utils.Network;
 using SimpleSend.Forms;
-using SimpleLocalization;
 
 namespace SimpleSend.BLL
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using SimpleExec;
 using SimpleShared.Utils;
-using SimpleSend.DAL;
 
 namespace SimpleSend.BLL
 {
