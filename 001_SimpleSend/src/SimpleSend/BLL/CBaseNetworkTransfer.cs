@@ -10,6 +10,7 @@ namespace SimpleSend.BLL
   /// sets it transfers.
   /// </summary>
   [XmlInclude(typeof(CFtpTransfer))]
+  [XmlInclude(typeof(CWebDAVTransfer))]
   public abstract class CBaseNetworkTransfer : CBusinessObject
   {
     protected string m_sUserName = String.Empty;

@@ -12,6 +12,7 @@ namespace SimpleSend.BLL
   [XmlInclude(typeof(CBaseNetworkTransfer))]
   [XmlInclude(typeof(CEMailTransfer))]
   [XmlInclude(typeof(CAutomailer))]
+  [XmlInclude(typeof(CFileSync))]
   public abstract class CBusinessObject
   {
     protected string sName = string.Empty;

@@ -3,8 +3,10 @@ using Simple.FileFunctions;
 
 namespace SimpleSend.BLL
 {
-  [XmlInclude(typeof(CFileSet))]
+  [XmlInclude(typeof(CFileSetOptions))]
   [XmlInclude(typeof(CFtpTransferOptions))]
+  [XmlInclude(typeof(CWebDAVTransferOptions))]
+  [XmlInclude(typeof(CFileSyncOptions))]
   [XmlInclude(typeof(CEMailTransferOptions))]
   [XmlInclude(typeof(CAutomailerOptions))]
   [XmlInclude(typeof(CProjectOptions))]
