@@ -6,12 +6,13 @@ cd "$(dirname "$0")/.."
 dotnet build SimpleSend.sln -v q -nologo || exit 1
 
 work=$(mktemp -d)
-mkdir -p "$work/ftp" "$work/mail" "$work/dav" "$work/home"
+mkdir -p "$work/ftp" "$work/dav" "$work/home"
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null; rm -rf "$work"' EXIT
 
 /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -w -d "$work/ftp" -u test -P test >"$work/ftp.log" 2>&1 &
 pids+=($!)
+# The mailbox folder must not exist yet: the server makes it with its new/cur/tmp parts.
 /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$work/mail" >"$work/smtp.log" 2>&1 &
 pids+=($!)
 cat >"$work/lighttpd.conf" <<CONF

@@ -99,7 +99,7 @@ namespace FtpLib
         public string[] getFileListDetailed()
         {
             string[] lines = null;
-            Run("LIST", () => lines = Client.GetListing(m_sCurrentDirectory, FtpListOption.ForceList | FtpListOption.AllFiles).Select(item => item.Input).ToArray());
+            Run("LIST", () => lines = Client.GetListing(m_sCurrentDirectory, FtpListOption.ForceList).Select(item => item.Input).ToArray());
             return lines;
         }
 

@@ -1,3 +1,5 @@
+extern alias shared;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,7 +9,7 @@ using System.Windows.Forms;
 using SimpleSend.BLL;
 using SimpleSend.Forms;
 using SimpleSend.TabPages;
-using SimpleShared.Utils;
+using shared::SimpleShared.Utils;
 using Xunit;
 
 namespace SimpleSend.Tests

@@ -529,9 +529,9 @@ namespace SimpleSend.BLL
                 //Assume it's the full path
                 m_sName = System.IO.Path.GetFileName(sName);
 
-                // Removes "\name" to get the folder without a trailing backslash. For example,
-                // "C:\In\sub\a.txt" gives "C:\In\sub".
-                m_sPath = sName.Replace(@"\" + m_sName, string.Empty);
+                // The folder without a trailing separator, whichever separator the path uses. For
+                // example, "C:\In\sub\a.txt" gives "C:\In\sub".
+                m_sPath = System.IO.Path.GetDirectoryName(sName);
                 if (sName == sPathPrefix)
                 {
                     m_sPathPrefix = m_sPath;

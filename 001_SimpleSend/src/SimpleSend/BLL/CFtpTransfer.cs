@@ -480,13 +480,7 @@ namespace SimpleSend.BLL
                             }
                         }
                     }
-                    // Removing the stop file signals other senders that the destination is free.
-                    // This runs only when the loop finished without an exception.
-                    if (Options.UseStopFiles)
-                    {
-                        browser.RemoveFile(item.Destination + "/" + RegSettings.Instance.StopFileName);
-                        DebugLog.AddToLog("Removed remote stopfile: " + item.Destination + "/" + RegSettings.Instance.StopFileName, Simple.FileFunctions.DiagLevel.Moderate);
-                    }
+                    RemoveStopFile(browser, item);
 
                 }
                 finally
@@ -527,6 +521,7 @@ namespace SimpleSend.BLL
                             }
                         }
                     }
+                    RemoveStopFile(browser, item);
                 }
                 finally
                 {
@@ -535,6 +530,19 @@ namespace SimpleSend.BLL
             }
 
             DebugLog.AddToLog("Finished processing FTP Transfer", Simple.FileFunctions.DiagLevel.Normal);
+        }
+
+        /// <summary>
+        /// Removing the stop file signals other senders that the destination is free. Both modes
+        /// call this only when their loop finished without an exception.
+        /// </summary>
+        private void RemoveStopFile(CFtpBrowser browser, CTransferItem item)
+        {
+            if (Options.UseStopFiles)
+            {
+                browser.RemoveFile(item.Destination + "/" + RegSettings.Instance.StopFileName);
+                DebugLog.AddToLog("Removed remote stopfile: " + item.Destination + "/" + RegSettings.Instance.StopFileName, Simple.FileFunctions.DiagLevel.Moderate);
+            }
         }
 
         private static bool IsInsideDirectory(string baseDirectory, string path)

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SimpleSend.Utils.Network;
+using SimpleShared.Utils;
+using Xunit;
+
+namespace SimpleSend.Tests
+{
+    /// <summary>
+    /// The program's own helpers over the replacements in stubs/: the FTP browser over FtpLib,
+    /// the string rules over Simple.FileFunctions.
+    /// </summary>
+    public class SharedTests
+    {
+        [Fact]
+        public void FtpBrowserUploadsIntoANewRemoteFolderAndListsIt()
+        {
+            string sFile = Path.Combine(RunTests.NewFolder("a.txt"), "a.txt");
+            string sFolder = "/browse" + Guid.NewGuid().ToString("N");
+            CFtpBrowser browser = new CFtpBrowser("ftp://127.0.0.1", "test", "test", "2121", true, false, 0);
+
+            browser.UploadFile(sFile, sFolder + "/sub", null);
+            Dictionary<string, CFtpItem> files = browser.GetFileItems(sFolder, true);
+            List<CFtpItem> folders = browser.GetDirItems(sFolder);
+            browser.CloseConnection();
+
+            CFtpItem item = files[sFolder + "/sub/a.txt"];
+            Assert.Equal((int)new FileInfo(sFile).Length, item.Size);
+            Assert.Equal(sFolder + "/sub", item.AbsolutePath);
+            Assert.Equal(new[] { "sub" }, folders.Select(f => f.Name));
+        }
+
+        [Fact]
+        public void StringHelperMatchesWildcardsNumbersNamesAndReplacesTokens()
+        {
+            Assert.True(StringHelper.StrLike("scan1.tif", "scan?.tif"));
+            Assert.False(StringHelper.StrLike("scan12.tif", "scan?.tif"));
+            Assert.False(StringHelper.StrLike("text.txt", "te*.t?"));
+            Assert.True(StringHelper.StrLike("README", "README.*"));
+            Assert.Equal("Task 2", StringHelper.GetNumerableName(new[] { "Task 1", "Task 3", "Other 2" }, "Task "));
+            Assert.Equal(string.Format("/logs/{0:yyyy-MM-dd}/{1}.log", DateTime.Now, Environment.UserName), StringHelper.ReplaceStrings("/logs/%TODAY%/%WINUSER%.log"));
+            Assert.Equal(Path.Combine(Application.StartupPath, "logs"), StringHelper.ReplaceSimpleIndexFolders("logs"));
+        }
+    }
+}
