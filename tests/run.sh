@@ -33,4 +33,4 @@ sleep 2
 # A home of its own keeps the registry and configuration the tests write away from the user's.
 clihome=${DOTNET_CLI_HOME:-$HOME}
 HOME="$work/home" DOTNET_CLI_HOME="$clihome" ODBCINI="$work/odbc.ini" MONO_IOMAP=all \
-  SIMPLESEND_TEST_WORK="$work" xvfb-run -a dotnet test SimpleSend.sln --no-build -nologo "$@"
+  SIMPLESEND_TEST_WORK="$work" timeout 1800 xvfb-run -a dotnet test SimpleSend.sln --no-build -nologo "$@"

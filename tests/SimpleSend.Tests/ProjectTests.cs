@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using Simple.FileFunctions;
@@ -106,6 +107,18 @@ namespace SimpleSend.Tests
             Assert.Equal(2048, email.SizeLimit);
             Assert.Equal("Line one\n", email.Body);
             Assert.Equal("Dear %Name%\n", Assert.Single(project.Automailers).Email.Body);
+        }
+
+        [Fact]
+        public void IndexFilesGiveTheirLastColumnWhenNoneIsAnImage()
+        {
+            string sFolder = RunTests.NewFolder("a.txt", "b.txt");
+            string sA = Path.Combine(sFolder, "a.txt"), sB = Path.Combine(sFolder, "b.txt");
+            File.WriteAllText(Path.Combine(sFolder, "one.idx"), "Alice," + sA + ",\n");
+            File.WriteAllText(Path.Combine(sFolder, "two.idx"), "Bob," + sB + ",\n");
+
+            Assert.Equal(new[] { sA, sB }, new CSimpleIndexFile(sFolder + "\\*.idx").GetFilesFromIndexFile().OrderBy(f => f));
+            Assert.Equal(new[] { sA }, new CSimpleIndexFile(Path.Combine(sFolder, "one.idx")).GetFilesFromIndexFile());
         }
 
         [Fact]

@@ -31,6 +31,21 @@ namespace SimpleSend.Tests
         }
 
         [Fact]
+        public void ServiceOptionsShowAndSaveTheScheduleOfTheProject()
+        {
+            string sFile = Path.Combine(TestFolders.Create(), "scheduled.ssf");
+            CProject project = new CProject { Interval = 3, MoreThanDaily = true };
+            project.Save(sFile);
+            using (ServiceOptionsForm form = new ServiceOptionsForm { Project = project })
+            {
+                Assert.Equal("3", Field<TextBox>(form, "tbHoursMins").Text);
+                Field<Button>(form, "btnSaveChanges").PerformClick();
+            }
+            bool bFound;
+            Assert.Equal(3, CProject.Open(sFile, out bFound).Interval);
+        }
+
+        [Fact]
         public void FileSetFormListsTheFilesOfTheSelectedFolder()
         {
             string sFolder = TestFolders.Create();

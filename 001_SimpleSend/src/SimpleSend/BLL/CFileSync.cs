@@ -96,32 +96,9 @@ namespace SimpleSend.BLL
 		private void CopyFile (string fileName, string absolutePath)
 		{	
 			#region set up directories
-			int counter = 1; 
-			string sPath = string.Empty;
-			string[] sSeparatedDir;
-			
-			// Builds every parent folder of the target path before copying, one segment at a time.
-			// The last segment is the file name and is skipped.
-			sSeparatedDir = absolutePath.Split('\\');
-			sPath = sSeparatedDir[0] + "\\";
-			
-			// A UNC path such as \\server\share\dir\f.txt splits to "", "", "server", "share", and
-			// so on. The prefix becomes \\server\ and creation starts at the share segment.
-			if (sPath[0] == '\\')
-			{
-				sPath = "\\" + sPath + sSeparatedDir[2] + "\\"; 
-				counter = 3;
-			}
-
-			for (int j = counter; j <= ( sSeparatedDir.GetUpperBound(0) - 1) ; j++ )
-			{
-				sPath = sPath + sSeparatedDir[j] + "\\";
-
-				if (! Directory.Exists ( sPath ))
-				{
-					Directory.CreateDirectory (sPath);
-				}
-			}
+			// Builds every parent folder of the target path before copying, whichever separator
+			// the path uses; a UNC path such as \\server\share\dir\f.txt keeps its server prefix.
+			Directory.CreateDirectory(Path.GetDirectoryName(absolutePath));
 			#endregion
 
 			// Overwrites an existing target.

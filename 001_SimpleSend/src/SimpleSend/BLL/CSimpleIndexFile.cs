@@ -123,6 +123,14 @@ namespace SimpleSend.BLL
                                 }
                             }
 
+                            // When no row so far has a .tif or .pdf value, the last column of the
+                            // current row is used as the image column, as in the single-file
+                            // branch.
+                            if (m_imageFieldIndex == -1)
+                            {
+                                m_imageFieldIndex = indFields.Count-1;
+                            }
+
                             // Only relative paths get the prefix. A value with a drive colon, such
                             // as "C:\x.tif", is left as is.
                             if (!indFields[m_imageFieldIndex].Contains(":") && String.IsNullOrEmpty(pathPrefix) == false)
@@ -200,7 +208,7 @@ namespace SimpleSend.BLL
                             {
                                 // The last character is kept unless it is itself a separator. In
                                 // that case no further field is added after it.
-                                if (k == currLine.Length - 1)
+                                if (k == currLine.Length - 1 && ",|\x001B\t".IndexOf(currChar) < 0)
                                 {
                                     indFieldValue += currChar.ToString();
                                 }

@@ -198,6 +198,8 @@ namespace SimpleSend.Forms
 					foreach( string s in dirs.Keys )
 					{
 						ListViewItem ofd = new ListViewItem( s );
+						// Items.Find in AddDirectoryClick matches on Name.
+						ofd.Name = s;
 						if( dirs[s] != null )
 							ofd.Tag = dirs[s];
 						lvDirectories.Items.Add( ofd );

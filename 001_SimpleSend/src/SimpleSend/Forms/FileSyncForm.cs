@@ -161,6 +161,8 @@ namespace SimpleSend.Forms
 					foreach( string s in lstItems.Keys )
 					{
 						ListViewItem item = new ListViewItem( s );
+						// Items.Find in AddDirectoryClick matches on Name.
+						item.Name = s;
 						if( lstItems[s] != null )
 							item.Tag = lstItems[s];
 

@@ -98,6 +98,9 @@ namespace SimpleSend.Forms {
 			}
 			set {
 				m_Project = value;
+				// Shows the project's schedule and enables it for a saved project.
+				LoadOptions();
+				SetStatus();
 			}
 		}
 
