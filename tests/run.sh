@@ -30,7 +30,8 @@ pids+=($!)
 printf '[SimpleSendTest]\nDriver=SQLite3\nDatabase=%s/test.db\n' "$work" >"$work/odbc.ini"
 sleep 2
 
-# A home of its own keeps the registry and configuration the tests write away from the user's.
+# A home and a registry of their own keep the settings and configuration the tests write away
+# from the user's and the machine's.
 clihome=${DOTNET_CLI_HOME:-$HOME}
-HOME="$work/home" DOTNET_CLI_HOME="$clihome" ODBCINI="$work/odbc.ini" MONO_IOMAP=all \
+HOME="$work/home" MONO_REGISTRY_PATH="$work/registry" DOTNET_CLI_HOME="$clihome" ODBCINI="$work/odbc.ini" MONO_IOMAP=all \
   SIMPLESEND_TEST_WORK="$work" timeout 1800 xvfb-run -a dotnet test SimpleSend.sln --no-build -nologo "$@"

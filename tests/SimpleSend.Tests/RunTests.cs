@@ -238,6 +238,7 @@ namespace SimpleSend.Tests
             Run(project);
 
             Assert.Equal(new[] { "1", "1" }, Flags(sTable));
+            Assert.Contains("SimpleSendTest", SimpleSend.Utils.ODBCHelper.GetDSNList());
             List<string> mails = Mails(sMarker);
             Assert.Equal(4, mails.Count);
             Assert.Equal(2, mails.Count(m => m.Contains("To: alice@example.com") && m.Contains("Subject: Hello Alice")));

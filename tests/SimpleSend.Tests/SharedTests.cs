@@ -34,6 +34,27 @@ namespace SimpleSend.Tests
         }
 
         [Fact]
+        public void DebugLogIsWrittenOnlyWhileSendDebugIsOn()
+        {
+            string sLog = Path.Combine(TestFolders.Create(), "debug.log");
+            DebugLog.FileName = sLog;
+            DebugLog.AddToLog("not written");
+            RegSettings.Instance.SendDebug = true;
+            try
+            {
+                DebugLog.AddToLog("written");
+            }
+            finally
+            {
+                RegSettings.Instance.SendDebug = false;
+                DebugLog.FileName = string.Empty;
+            }
+            string sText = File.ReadAllText(sLog);
+            Assert.Contains("written", sText);
+            Assert.DoesNotContain("not written", sText);
+        }
+
+        [Fact]
         public void StringHelperMatchesWildcardsNumbersNamesAndReplacesTokens()
         {
             Assert.True(StringHelper.StrLike("scan1.tif", "scan?.tif"));

@@ -117,6 +117,7 @@ namespace SimpleSend.Forms
 			// 
 			this.scMain = new SplitContainer();
 			this.scMain.Dock = DockStyle.Fill;
+			this.scMain.Size = new Size(1040, 650);
 			this.scMain.FixedPanel = FixedPanel.Panel1;
 			this.scMain.Panel1.Controls.Add(this.tvProject);
 			this.scMain.Panel2.Controls.Add(this.pnlComponent);

@@ -77,6 +77,7 @@ namespace SimpleSend.Forms
 			CommitComponent();
 			m_project.Save(sFileName);
 			AddRecentProject(sFileName);
+			tvProject.Nodes[0].Text = ProjectTitle;
 			UpdateTitle();
 		}
 
@@ -264,7 +265,7 @@ namespace SimpleSend.Forms
 			CommitComponent();
 			tvProject.BeginUpdate();
 			tvProject.Nodes.Clear();
-			TreeNode root = NewNode(m_project.FileName.Length > 0 ? System.IO.Path.GetFileNameWithoutExtension(m_project.FileName) : Localizer.GetString("MainForm_NewProject"), m_project);
+			TreeNode root = NewNode(ProjectTitle, m_project);
 			tvProject.Nodes.Add(root);
 			TreeNode selected = root;
 			foreach (CBusinessObject component in m_project.Components)
@@ -398,10 +399,17 @@ namespace SimpleSend.Forms
 			UpdateTitle();
 		}
 
+		/// <summary>
+		/// The project's file name without its folder and extension, or "New Project".
+		/// </summary>
+		private string ProjectTitle
+		{
+			get { return m_project.FileName.Length > 0 ? System.IO.Path.GetFileNameWithoutExtension(m_project.FileName) : Localizer.GetString("MainForm_NewProject"); }
+		}
+
 		private void UpdateTitle()
 		{
-			Text = string.Format("{0} - {1}", Localizer.GetString("Common_ApplicationName"),
-				m_project.FileName.Length > 0 ? m_project.FileName : Localizer.GetString("MainForm_NewProject"));
+			Text = string.Format("{0} - {1}", Localizer.GetString("Common_ApplicationName"), ProjectTitle);
 		}
 
 		#endregion

@@ -20,9 +20,10 @@ namespace SimpleSend.Forms
 		{
 			m_control = control;
 			UserControl page = (UserControl)control;
+			Size pageSize = page.Size;
 			Panel pnlButtons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-			btnOK.SetBounds(page.Width - 168, 8, 75, 23);
-			btnCancel.SetBounds(page.Width - 87, 8, 75, 23);
+			btnOK.SetBounds(pageSize.Width - 168, 8, 75, 23);
+			btnCancel.SetBounds(pageSize.Width - 87, 8, 75, 23);
 			btnOK.Anchor = btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			btnOK.Text = Localizer.GetString("MainForm_OK");
 			btnCancel.Text = Localizer.GetString("MainForm_Cancel");
@@ -34,7 +35,7 @@ namespace SimpleSend.Forms
 			Controls.Add(pnlButtons);
 			AcceptButton = btnOK;
 			CancelButton = btnCancel;
-			ClientSize = new Size(page.Width, page.Height + pnlButtons.Height);
+			ClientSize = new Size(pageSize.Width, pageSize.Height + pnlButtons.Height);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = MinimizeBox = ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
