@@ -14,9 +14,8 @@ namespace SimpleSend.Forms
 	/// Automailer Form: the data source and table whose rows become mails, and the mail template
 	/// whose %Column% fields are filled from each row.
 	/// </summary>
-	public class AutomailerForm : Form, IComponentForm, ILocalizableForm, IDirty
+	public class AutomailerForm : ComponentFormBase, IComponentForm, ILocalizableForm
 	{
-		private bool m_isDirty;
 
 		public AutomailerForm()
 		{
@@ -93,38 +92,7 @@ namespace SimpleSend.Forms
 
 		#endregion
 
-		#region IDirty Members
-
-		public bool IsDirty
-		{
-			get
-			{
-				CAutomailerOptions options = Tag as CAutomailerOptions;
-				return m_isDirty || (options != null && options.IsDirty);
-			}
-		}
-
-		public void MarkDirty()
-		{
-			m_isDirty = true;
-		}
-
-		public void ResetDirty()
-		{
-			m_isDirty = false;
-			CAutomailerOptions options = Tag as CAutomailerOptions;
-			if (options != null)
-				options.ResetDirty();
-		}
-
-		#endregion
-
 		#region Event Handlers
-
-		private void MarkDirtyHandler(object sender, EventArgs e)
-		{
-			MarkDirty();
-		}
 
 		private void DSNDropDown(object sender, EventArgs e)
 		{

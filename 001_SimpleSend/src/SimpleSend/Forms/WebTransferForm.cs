@@ -13,9 +13,8 @@ namespace SimpleSend.Forms
 	/// Web (WebDAV) Transfer Form: the server, its account, the destination folders and the file
 	/// sets sent to each of them.
 	/// </summary>
-	public class WebTransferForm : Form, IComponentForm, ILocalizableForm, IDirty
+	public class WebTransferForm : ComponentFormBase, IComponentForm, ILocalizableForm
 	{
-		private bool m_isDirty;
 
 		public WebTransferForm()
 		{
@@ -82,38 +81,7 @@ namespace SimpleSend.Forms
 
 		#endregion
 
-		#region IDirty Members
-
-		public bool IsDirty
-		{
-			get
-			{
-				CWebDAVTransferOptions options = Tag as CWebDAVTransferOptions;
-				return m_isDirty || (options != null && options.IsDirty);
-			}
-		}
-
-		public void MarkDirty()
-		{
-			m_isDirty = true;
-		}
-
-		public void ResetDirty()
-		{
-			m_isDirty = false;
-			CWebDAVTransferOptions options = Tag as CWebDAVTransferOptions;
-			if (options != null)
-				options.ResetDirty();
-		}
-
-		#endregion
-
 		#region Event Handlers
-
-		private void MarkDirtyHandler(object sender, EventArgs e)
-		{
-			MarkDirty();
-		}
 
 		private void AddDirectoryClick(object sender, EventArgs e)
 		{
