@@ -18,22 +18,32 @@ namespace SimpleSend.Tests
             ExceptionProcessor.ServiceRunning = true;
         }
 
+        /// <summary>
+        /// Saves the project and opens it in a new main window, as "SimpleSend.exe project.ssf" does.
+        /// </summary>
+        private static MainForm OpenInMainForm(CProject project, string sFile)
+        {
+            project.Save(sFile);
+            MainForm form = new MainForm();
+            form.Show();
+            form.OpenProject(sFile);
+            return form;
+        }
+
         [Fact]
         public void ComponentsAreAddedRenamedRemovedSavedAndOpenedAgain()
         {
             string sFile = Path.Combine(TestFolders.Create(), "project.ssf");
-            using (MainForm form = new MainForm())
+            CProject project = new CProject();
+            project.FileSets.Add(new CFileSet("Scans", new CListItems()));
+            project.FTPTransfers.Add(new CFtpTransfer("Upload", "", "", "127.0.0.1", new CSerializedSortedDictionary<string, List<string>> { { "/up", new List<string> { "Scans" } } }, 21, true, false, 0));
+            using (MainForm form = OpenInMainForm(project, sFile))
             {
-                form.Show();
-                CFileSet fileSet = (CFileSet)form.AddComponent(EComponentType.FileSet);
-                CFtpTransfer ftp = (CFtpTransfer)form.AddComponent(EComponentType.FTPTransfer);
-                ftp.Items.Add("/up", new List<string> { fileSet.Name });
-                foreach (EComponentType type in new[] { EComponentType.WebTransfer, EComponentType.EMailTransfer, EComponentType.Automailer, EComponentType.FileSync })
+                foreach (EComponentType type in new[] { EComponentType.FileSet, EComponentType.FTPTransfer, EComponentType.WebTransfer, EComponentType.EMailTransfer, EComponentType.Automailer, EComponentType.FileSync })
                     form.AddComponent(type);
-                Assert.Equal("File Set 1", fileSet.Name);
-                Assert.Equal(6, form.Project.Components.Count());
+                Assert.Equal(8, form.Project.Components.Count());
 
-                Assert.True(form.RenameComponent(fileSet, "Scans"));
+                Assert.True(form.RenameComponent(form.Project.FileSets[0], "Documents"));
                 form.RemoveComponent(form.Project.Automailers[0]);
                 Assert.True(form.IsDirty);
                 form.SaveProject(sFile);
@@ -41,8 +51,8 @@ namespace SimpleSend.Tests
                 Assert.Empty(form.Project.Components);
                 form.OpenProject(sFile);
 
-                Assert.Equal(new[] { "Scans", "FTP Transfer 1", "Web Transfer 1", "E-mail Transfer 1", "File Sync 1" }, form.Project.Components.Select(c => c.Name));
-                Assert.Equal(new List<string> { "Scans" }, form.Project.FTPTransfers[0].Items["/up"]);
+                Assert.Equal(new[] { "Documents", "File Set 1", "Upload", "FTP Transfer 1", "Web Transfer 1", "E-mail Transfer 1", "File Sync 1" }, form.Project.Components.Select(c => c.Name));
+                Assert.Equal(new List<string> { "Documents" }, form.Project.FTPTransfers[0].Items["/up"]);
                 Assert.False(form.IsDirty);
             }
         }
@@ -76,14 +86,11 @@ namespace SimpleSend.Tests
         public void RunCopiesTheFilesOfAFileSync()
         {
             string sSource = RunTests.NewFolder("a.txt", "sub/b.txt"), sMirror = TestFolders.Create();
-            using (MainForm form = new MainForm())
+            CProject project = new CProject();
+            project.FileSets.Add(RunTests.FileSet("Set", sSource, "*.*", true));
+            project.FileSyncs.Add(new CFileSync("Sync", new CSerializedSortedDictionary<string, List<string>> { { sMirror, new List<string> { "Set" } } }));
+            using (MainForm form = OpenInMainForm(project, Path.Combine(TestFolders.Create(), "sync.ssf")))
             {
-                form.Show();
-                CFileSet fileSet = (CFileSet)form.AddComponent(EComponentType.FileSet);
-                fileSet.Items.Add(new CFileSet.CDirectory(sSource, "*.*", true));
-                CFileSync sync = (CFileSync)form.AddComponent(EComponentType.FileSync);
-                sync.Items.Add(sMirror, new List<string> { fileSet.Name });
-
                 form.RunProject();
 
                 Assert.Equal("content of a.txt", File.ReadAllText(Path.Combine(sMirror, "a.txt")));

@@ -157,6 +157,7 @@ namespace SimpleSend.Forms
             this.chkEnableSsl.TabIndex = 12;
             this.chkEnableSsl.Text = "_Use SSL when connecting to specified server";
             this.chkEnableSsl.UseVisualStyleBackColor = true;
+            this.chkEnableSsl.CheckedChanged += new System.EventHandler(this.MarkDirtyHandler);
             // 
             // txtPort
             // 
@@ -165,6 +166,7 @@ namespace SimpleSend.Forms
             this.txtPort.Name = "txtPort";
             this.txtPort.Size = new System.Drawing.Size(47, 20);
             this.txtPort.TabIndex = 3;
+            this.txtPort.TextChanged += new System.EventHandler(this.MarkDirtyHandler);
             // 
             // lblTitleFtpSettings
             // 

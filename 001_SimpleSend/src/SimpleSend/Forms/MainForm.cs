@@ -315,8 +315,7 @@ namespace SimpleSend.Forms
 		/// </summary>
 		private void CommitComponent()
 		{
-			IDirty form = m_componentForm as IDirty;
-			if (form == null || !form.IsDirty)
+			if (m_componentForm == null)
 				return;
 			CBusinessObject edited = (CBusinessObject)m_componentForm.AssociatedObject;
 			IList list = ListOf(m_component);
@@ -327,8 +326,12 @@ namespace SimpleSend.Forms
 					node.Tag = edited;
 			}
 			m_component = edited;
-			m_project.MarkDirty();
-			form.ResetDirty();
+			IDirty form = (IDirty)m_componentForm;
+			if (form.IsDirty)
+			{
+				m_project.MarkDirty();
+				form.ResetDirty();
+			}
 		}
 
 		/// <summary>
