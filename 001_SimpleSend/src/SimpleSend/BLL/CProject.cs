@@ -78,8 +78,7 @@ namespace SimpleSend.BLL
 		{
 			get
 			{
-				return FileSets.Cast<CBusinessObject>().Concat(FTPTransfers).Concat(WebTransfers)
-					.Concat(EMailTransfers).Concat(Automailers).Concat(FileSyncs);
+				return FileSets.Cast<CBusinessObject>().Concat(Transfers.Cast<CBusinessObject>());
 			}
 		}
 
