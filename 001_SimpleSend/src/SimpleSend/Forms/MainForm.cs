@@ -201,25 +201,23 @@ namespace SimpleSend.Forms
 			ShowProject(null);
 		}
 
+		/// <summary>
+		/// Each kind of component the window adds: its class, its image in the tree and the
+		/// project's list that holds it.
+		/// </summary>
+		private static readonly (EComponentType Kind, Type Class, string ImageKey, Func<CProject, IList> List)[] ComponentKinds =
+		{
+			(EComponentType.FileSet, typeof(CFileSet), "Fileset", project => project.FileSets),
+			(EComponentType.FTPTransfer, typeof(CFtpTransfer), "FTPTransfer", project => project.FTPTransfers),
+			(EComponentType.WebTransfer, typeof(CWebDAVTransfer), "WebTransfer", project => project.WebTransfers),
+			(EComponentType.EMailTransfer, typeof(CEMailTransfer), "Mail", project => project.EMailTransfers),
+			(EComponentType.Automailer, typeof(CAutomailer), "Letter", project => project.Automailers),
+			(EComponentType.FileSync, typeof(CFileSync), "Copy", project => project.FileSyncs)
+		};
+
 		private static CBusinessObject CreateComponent(EComponentType type)
 		{
-			switch (type)
-			{
-				case EComponentType.FileSet:
-					return new CFileSet();
-				case EComponentType.FTPTransfer:
-					return new CFtpTransfer();
-				case EComponentType.WebTransfer:
-					return new CWebDAVTransfer();
-				case EComponentType.EMailTransfer:
-					return new CEMailTransfer();
-				case EComponentType.Automailer:
-					return new CAutomailer();
-				case EComponentType.FileSync:
-					return new CFileSync();
-				default:
-					throw new ArgumentException(type.ToString());
-			}
+			return (CBusinessObject)Activator.CreateInstance(ComponentKinds.First(kind => kind.Kind == type).Class);
 		}
 
 		/// <summary>
@@ -227,34 +225,15 @@ namespace SimpleSend.Forms
 		/// </summary>
 		private IList ListOf(CBusinessObject component)
 		{
-			if (component is CFileSet)
-				return m_project.FileSets;
-			if (component is CFtpTransfer)
-				return m_project.FTPTransfers;
-			if (component is CWebDAVTransfer)
-				return m_project.WebTransfers;
-			if (component is CEMailTransfer)
-				return m_project.EMailTransfers;
-			if (component is CAutomailer)
-				return m_project.Automailers;
-			return m_project.FileSyncs;
+			return ComponentKinds.First(kind => kind.Class == component.GetType()).List(m_project);
 		}
 
-		private static string ImageKeyOf(object component)
+		/// <summary>
+		/// The tree image of a component, or of the project.
+		/// </summary>
+		private static string ImageKeyOf(object tag)
 		{
-			if (component is CFileSet)
-				return "Fileset";
-			if (component is CFtpTransfer)
-				return "FTPTransfer";
-			if (component is CWebDAVTransfer)
-				return "WebTransfer";
-			if (component is CEMailTransfer)
-				return "Mail";
-			if (component is CAutomailer)
-				return "Letter";
-			if (component is CFileSync)
-				return "Copy";
-			return "SimpleSend";
+			return ComponentKinds.Where(kind => kind.Class == tag.GetType()).Select(kind => kind.ImageKey).DefaultIfEmpty("SimpleSend").First();
 		}
 
 		/// <summary>
