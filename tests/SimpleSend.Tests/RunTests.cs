@@ -109,7 +109,9 @@ namespace SimpleSend.Tests
         [Fact]
         public void WebDAVPutsTheFilesOnTheServer()
         {
-            string sSource = NewFolder("a.txt");
+            // More files than the two connections a host gets: each upload must free its own.
+            string[] files = { "a.txt", "b.txt", "c.txt", "d.txt" };
+            string sSource = NewFolder(files);
             CProject project = new CProject();
             project.FileSets.Add(FileSet("Set", sSource, "*.txt", false));
             CSerializedSortedDictionary<string, List<string>> items = new CSerializedSortedDictionary<string, List<string>>();
@@ -118,7 +120,8 @@ namespace SimpleSend.Tests
 
             Run(project);
 
-            Assert.Equal("content of a.txt", File.ReadAllText(Path.Combine(Work, "dav", "a.txt")));
+            foreach (string sFile in files)
+                Assert.Equal("content of " + sFile, File.ReadAllText(Path.Combine(Work, "dav", sFile)));
         }
 
         [Fact]

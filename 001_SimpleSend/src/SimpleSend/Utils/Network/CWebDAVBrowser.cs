@@ -118,6 +118,8 @@ namespace SimpleSend.Utils.Network
                     }
                 }
             }
+            // The PUT is complete, and its connection free for the next file, once its response is read.
+            request.GetResponse().Close();
         }
         #endregion
     }
