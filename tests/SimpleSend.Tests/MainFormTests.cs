@@ -58,6 +58,40 @@ namespace SimpleSend.Tests
         }
 
         [Fact]
+        public void EditsOfTheHostedFormSurviveSelectingAnotherComponentAndRenamingIt()
+        {
+            string sFile = Path.Combine(TestFolders.Create(), "edits.ssf");
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.AddComponent(EComponentType.FileSet);
+                form.AddComponent(EComponentType.WebTransfer);
+                ScreenTests.Field<TextBox>(Hosted(form), "txtHost").Text = "127.0.0.1:8081";
+                TreeView tree = ScreenTests.Field<TreeView>(form, "tvProject");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                tree.SelectedNode = tree.Nodes[0].Nodes[1];
+                Assert.Equal("127.0.0.1:8081", ScreenTests.Field<TextBox>(Hosted(form), "txtHost").Text);
+                Assert.True(form.IsDirty);
+
+                Assert.True(form.RenameComponent((CBusinessObject)tree.SelectedNode.Tag, "Upload"));
+                Assert.Equal("Upload", tree.SelectedNode.Text);
+                ScreenTests.Field<TextBox>(Hosted(form), "txtUserName").Text = "user";
+                form.AddComponent(EComponentType.FileSync);
+                form.SaveProject(sFile);
+                form.OpenProject(sFile);
+
+                Assert.Equal(new[] { "File Set 1", "Upload", "File Sync 1" }, form.Project.Components.Select(c => c.Name));
+                Assert.Equal("127.0.0.1:8081", form.Project.WebTransfers[0].Host);
+                Assert.Equal("user", form.Project.WebTransfers[0].UserName);
+            }
+        }
+
+        private static Form Hosted(MainForm form)
+        {
+            return (Form)ScreenTests.Field<Panel>(form, "pnlComponent").Controls[0];
+        }
+
+        [Fact]
         public void AdvancedOptionsOfTheSelectedFileSetAreVerifiedAndKept()
         {
             using (MainForm form = new MainForm())
@@ -67,6 +101,8 @@ namespace SimpleSend.Tests
                 using (OptionsDialog dialog = form.CreateAdvancedOptionsDialog())
                 {
                     dialog.Show();
+                    foreach (Button button in new[] { (Button)dialog.AcceptButton, (Button)dialog.CancelButton })
+                        Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(button.RectangleToScreen(button.ClientRectangle))));
                     FileSetOptionsControl control = (FileSetOptionsControl)dialog.OptionsControl;
                     ScreenTests.Field<CheckBox>(control, "chbLoadFiles").Checked = true;
                     ((Button)dialog.AcceptButton).PerformClick();

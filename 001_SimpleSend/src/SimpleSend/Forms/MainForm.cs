@@ -186,9 +186,10 @@ namespace SimpleSend.Forms
 			foreach (CBusinessObject other in m_project.Components)
 				other.ChangeReferences(sOldName, sNewName);
 			m_project.MarkDirty();
-			// The form is made again, so its name and the file set names it offers follow.
+			// The form is made again, so its name and the file set names it offers follow; the
+			// commit may have put a new object in the component's place.
 			DropComponentForm();
-			ShowProject(component);
+			ShowProject(m_project.Components.First(c => c.Name == sNewName));
 			return true;
 		}
 
@@ -270,12 +271,14 @@ namespace SimpleSend.Forms
 		}
 
 		/// <summary>
-		/// Hosts the component's form beside the tree, offering it the project's file sets.
+		/// Keeps the hosted form's edits and hosts the component's form beside the tree, offering it
+		/// the project's file sets.
 		/// </summary>
 		private void HostComponent(CBusinessObject component)
 		{
 			if (component == m_component && (component == null || m_componentForm != null))
 				return;
+			CommitComponent();
 			DropComponentForm();
 			m_component = component;
 			if (component == null)

@@ -21,7 +21,8 @@ namespace SimpleSend.Forms
 			m_control = control;
 			UserControl page = (UserControl)control;
 			Size pageSize = page.Size;
-			Panel pnlButtons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
+			// As wide as the page, so that docking it to the dialog moves no button.
+			Panel pnlButtons = new Panel { Dock = DockStyle.Bottom, Size = new Size(pageSize.Width, 40) };
 			btnOK.SetBounds(pageSize.Width - 168, 8, 75, 23);
 			btnCancel.SetBounds(pageSize.Width - 87, 8, 75, 23);
 			btnOK.Anchor = btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
