@@ -156,7 +156,6 @@ namespace SimpleSend.Forms
 				MessageBoxProcessor.Show("MainForm_TooManyComponents");
 				return null;
 			}
-			CommitComponent();
 			CBusinessObject component = CreateComponent(type);
 			component.Name = StringHelper.GetNumerableName(m_project.Components.Select(c => c.Name).ToArray(),
 				Localizer.GetString("MainForm_New" + type) + " ");
@@ -242,7 +241,6 @@ namespace SimpleSend.Forms
 		/// </summary>
 		private void ShowProject(CBusinessObject select)
 		{
-			CommitComponent();
 			tvProject.BeginUpdate();
 			tvProject.Nodes.Clear();
 			TreeNode root = NewNode(ProjectTitle, m_project);
