@@ -86,8 +86,10 @@ namespace SimpleShared.Utils
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    // A name the file system refuses, or a folder without write access, is shown.
+                    MessageBox.Show(this, ex.Message, Captions.Folder, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }

@@ -183,8 +183,15 @@ namespace SimpleShared.Utils
 			finally
 			{
 				// Always raised, including after an error or abort. The path may already be the
-				// new one even when listing failed.
-				OnPopulateViewCompleted(new PopulateViewCompletedEventArgs(error, cancelled, m_absolutePath));
+				// new one even when listing failed. A view closed meanwhile has no window left to
+				// report to, and the report is dropped.
+				try
+				{
+					OnPopulateViewCompleted(new PopulateViewCompletedEventArgs(error, cancelled, m_absolutePath));
+				}
+				catch (Exception) when (IsDisposed || Disposing)
+				{
+				}
 			}
 		}
 

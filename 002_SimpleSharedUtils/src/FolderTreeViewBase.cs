@@ -43,7 +43,9 @@ namespace SimpleShared.Utils
                     result = true;
                     break;
                 }
-                else if (path.IndexOf(nodePath) > -1)
+                // A node leads on only when the path goes on below it, so a sibling whose name is a
+                // prefix of the wanted folder's name, such as "ab" for "abc", is passed over.
+                else if (path.StartsWith(nodePath) && (nodePath.EndsWith("\\") || nodePath.EndsWith("/") || "\\/".IndexOf(path[nodePath.Length]) > -1))
                 {
                     // Expanded before recursing so BeforeExpand has filled node.Nodes with the
                     // real children.

@@ -299,14 +299,12 @@ namespace SimpleShared.Utils
             {
                 if (_defaultInputFolder == null)
                 {
-                    // This tests the field, not the property. The folder under the config folder
-                    // is chosen only if DefaultConfigFolder was read or set earlier in this
-                    // process. Otherwise the field is null, Directory.Exists returns false and the
-                    // StartupPath-based default is used. For example, with the config folder
-                    // D:\Cfg existing, the default is D:\Cfg\Input. A stored Input value wins
+                    // The folder under the config folder is chosen when that folder exists;
+                    // otherwise the StartupPath-based default is used. For example, with the config
+                    // folder D:\Cfg existing, the default is D:\Cfg\Input. A stored Input value wins
                     // either way.
-                    if (System.IO.Directory.Exists(_defaultConfigFolder))
-                        _defaultInputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Input", this._defaultConfigFolder + "\\Input");
+                    if (System.IO.Directory.Exists(DefaultConfigFolder))
+                        _defaultInputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Input", this.DefaultConfigFolder + "\\Input");
                     else
                         _defaultInputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Input", this.StartupPath + "\\Configs\\Input");
                 }
@@ -327,9 +325,9 @@ namespace SimpleShared.Utils
                 if (_defaultOutputFolder == null)
                 {
                     // Same rule as DefaultInputFolder: the Output folder goes under the config
-                    // folder only if that field is already set and the folder exists.
-                    if (System.IO.Directory.Exists(_defaultConfigFolder))
-                        _defaultOutputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Output", this._defaultConfigFolder + "\\Output");
+                    // folder when that folder exists.
+                    if (System.IO.Directory.Exists(DefaultConfigFolder))
+                        _defaultOutputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Output", this.DefaultConfigFolder + "\\Output");
                     else
                         _defaultOutputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Output", this.StartupPath + "\\Configs\\Output");
                 }
@@ -350,8 +348,8 @@ namespace SimpleShared.Utils
                 if (_defaultLogFolder == null)
                 {
                     // Same rule as DefaultInputFolder, with Logs as the subfolder.
-                    if (System.IO.Directory.Exists(_defaultConfigFolder))
-                        _defaultLogFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Log", this._defaultConfigFolder + "\\Logs");
+                    if (System.IO.Directory.Exists(DefaultConfigFolder))
+                        _defaultLogFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Log", this.DefaultConfigFolder + "\\Logs");
                     else
                         _defaultLogFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Log", this.StartupPath + "\\Configs\\Logs");
                 }
@@ -372,8 +370,8 @@ namespace SimpleShared.Utils
                 if (_defaultBackupFolder == null)
                 {
                     // Same rule as DefaultInputFolder, with Backup as the subfolder.
-                    if (System.IO.Directory.Exists(_defaultConfigFolder))
-                        _defaultBackupFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Backup", this._defaultConfigFolder + "\\Backup");
+                    if (System.IO.Directory.Exists(DefaultConfigFolder))
+                        _defaultBackupFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Backup", this.DefaultConfigFolder + "\\Backup");
                     else
                         _defaultBackupFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Backup", this.StartupPath + "\\Configs\\Backup");
                 }
@@ -628,7 +626,7 @@ namespace SimpleShared.Utils
         /// </summary>
         public string CUGetStringSetting(string sAppName, string sSection, string sKey)
         {
-            RegistryKey sk1 = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+            using RegistryKey sk1 = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
             if (sk1 == null)
                 return "";
             else
@@ -640,7 +638,7 @@ namespace SimpleShared.Utils
         /// </summary>
         public string CUGetStringSetting(string sAppName, string sSection, string sKey, string sDefault)
         {
-            RegistryKey sk1 = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+            using RegistryKey sk1 = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
             if (sk1 == null)
                 return sDefault;
             else
@@ -656,9 +654,8 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection, true);
-                if (rk == null)
-                    rk = Registry.CurrentUser.CreateSubKey("Software\\" + sAppName + "\\" + sSection);
+                // Opened, or created when missing, and closed when the method returns.
+                using RegistryKey rk = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection, true) ?? Registry.CurrentUser.CreateSubKey("Software\\" + sAppName + "\\" + sSection);
                 rk.SetValue(sKey, sValue);
             }
             catch { }
@@ -671,7 +668,7 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey sk1 = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+                using RegistryKey sk1 = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
                 if (sk1 == null)
                     return "";
                 else
@@ -687,7 +684,7 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey sk1 = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+                using RegistryKey sk1 = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
                 if (sk1 == null)
                     return sDefault;
                 else
@@ -704,9 +701,8 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection, true);
-                if (rk == null)
-                    rk = Registry.LocalMachine.CreateSubKey("Software\\" + sAppName + "\\" + sSection);
+                // Opened, or created when missing, and closed when the method returns.
+                using RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection, true) ?? Registry.LocalMachine.CreateSubKey("Software\\" + sAppName + "\\" + sSection);
                 rk.SetValue(sKey, sValue);
             }
             catch { }

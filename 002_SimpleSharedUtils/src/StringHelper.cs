@@ -56,11 +56,11 @@ namespace SimpleShared.Utils
                     // Parse to get the rest.
                     string sRest = arNames[i].Substring(sDefaultName.Length, arNames[i].Length - sDefaultName.Length);
 
-                    // Only a pure integer suffix counts; "Task 1a" is ignored, and "Task -2" or
-                    // "Task 0" parse but never fill a gap from 1 upward.
+                    // Only a pure positive integer suffix counts, once; "Task 1a", "Task 0" and
+                    // "Task -2" are ignored.
                     int iNumber;
                     // Try to parse number.
-                    if (Int32.TryParse(sRest, out iNumber))
+                    if (Int32.TryParse(sRest, out iNumber) && iNumber > 0 && !arNumbers.Contains(iNumber))
                     {
                         // If we are there -  rest is number, and it should be added existing numbers.
                         arNumbers.Add(iNumber);
@@ -74,8 +74,8 @@ namespace SimpleShared.Utils
             // Now, in sorted collection, find the minimum free number.
             for (int i = 1; i < arNumbers.Count + 1; i++)
             {
-                // Duplicates or numbers below 1 break the one-to-one check, so the first gap found
-                // may come early or late, e.g. {1,1,2} returns 2, which is taken.
+                // The numbers are distinct and positive, so the first place where i differs is the
+                // lowest free number, e.g. {1,2,4} returns 3.
                 if (i != arNumbers[i - 1])
                 {
                     // Found it, returning it.

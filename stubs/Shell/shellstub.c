@@ -20,6 +20,7 @@ typedef struct {
 
 extern int GdipCreateBitmapFromScan0(int width, int height, int stride, int format, unsigned char *scan0, void **bitmap);
 extern int GdiplusStartup(unsigned long *token, const void *input, void *output);
+extern int GdipDisposeImage(void *image);
 
 static void *blank_icon(int size)
 {
@@ -60,6 +61,12 @@ int SHGetSpecialFolderLocation(void *owner, int folder, void **pidl)
 int SendMessage(void *window, unsigned int message, unsigned int wParam, void *lParam)
 {
     return 0;
+}
+
+/* An icon handle is a GDI+ bitmap here, so destroying it disposes the bitmap. */
+int DestroyIcon(void *icon)
+{
+    return GdipDisposeImage(icon) == 0;
 }
 
 unsigned int ExtractIconEx(const void *file, int index, void **large, void **small, unsigned int count)

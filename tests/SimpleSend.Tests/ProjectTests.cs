@@ -110,12 +110,12 @@ namespace SimpleSend.Tests
         }
 
         [Fact]
-        public void IndexFilesGiveTheirLastColumnWhenNoneIsAnImage()
+        public void IndexFilesGiveEachFilesImageColumnOrItsLastColumnAndSkipBlankLines()
         {
-            string sFolder = RunTests.NewFolder("a.txt", "b.txt");
-            string sA = Path.Combine(sFolder, "a.txt"), sB = Path.Combine(sFolder, "b.txt");
-            File.WriteAllText(Path.Combine(sFolder, "one.idx"), "Alice," + sA + ",\n");
-            File.WriteAllText(Path.Combine(sFolder, "two.idx"), "Bob," + sB + ",\n");
+            string sFolder = RunTests.NewFolder("a.txt", "b.tif");
+            string sA = Path.Combine(sFolder, "a.txt"), sB = Path.Combine(sFolder, "b.tif");
+            File.WriteAllText(Path.Combine(sFolder, "one.idx"), "\nAlice," + sA + ",\n");
+            File.WriteAllText(Path.Combine(sFolder, "two.idx"), sB + ",Bob,\n");
 
             Assert.Equal(new[] { sA, sB }, new CSimpleIndexFile(sFolder + "\\*.idx").GetFilesFromIndexFile().OrderBy(f => f));
             Assert.Equal(new[] { sA }, new CSimpleIndexFile(Path.Combine(sFolder, "one.idx")).GetFilesFromIndexFile());

@@ -83,15 +83,25 @@ namespace SimpleSend.Tests
         [Fact]
         public void FtpWithSubfoldersMirrorsTheFolderAndFollowsTheRemoteOptions()
         {
-            string sSource = NewFolder("a.txt", "sub/b.txt", "old.txt");
+            string sSource = NewFolder("a.txt", "sub/b.txt", "old.txt", "README", ".hidden.txt");
             File.SetLastWriteTime(Path.Combine(sSource, "old.txt"), DateTime.Now.AddDays(-2));
             string sDestination = "/tree" + Guid.NewGuid().ToString("N");
             Directory.CreateDirectory(Remote(sDestination));
             File.WriteAllText(Remote(sDestination + "/old.txt"), "newer content on the server");
             File.WriteAllText(Remote(sDestination + "/extra.txt"), "only on the server");
+            // An index set without a prefix keeps each file's own folder below the destination;
+            // an entry whose file is gone is dropped by the size filter.
+            string sIndexed = NewFolder("i.txt");
+            File.WriteAllLines(Path.Combine(sIndexed, "set.idx"), new[] { Path.Combine(sIndexed, "i.txt"), Path.Combine(sIndexed, "gone.txt") });
             CProject project = new CProject();
-            project.FileSets.Add(FileSet("Set", sSource, "*.txt", true));
+            project.FileSets.Add(FileSet("Set", sSource, "*", true));
+            project.FileSets[0].Options.IncludeHidden = true;
+            project.FileSets.Add(new CFileSet("Indexed", new CListItems()));
+            project.FileSets[1].Options.LoadFilesFromIndex = project.FileSets[1].Options.IgnoreFileSize = true;
+            project.FileSets[1].Options.IndexFileName = Path.Combine(sIndexed, "set.idx");
+            project.FileSets[1].Options.FileSizeToIgnore = 1;
             project.FTPTransfers.Add(FtpTransfer(sDestination, "Set"));
+            project.FTPTransfers.Add(FtpTransfer(sDestination + "/indexed", "Indexed"));
             project.FTPTransfers[0].Options.DownloadNewer = true;
             project.FTPTransfers[0].Options.RemoveRemote = true;
             project.FTPTransfers[0].Options.UseStopFiles = true;
@@ -100,6 +110,9 @@ namespace SimpleSend.Tests
 
             Assert.Equal("content of sub/b.txt", File.ReadAllText(Remote(sDestination + "/sub/b.txt")));
             Assert.Equal("content of a.txt", File.ReadAllText(Remote(sDestination + "/a.txt")));
+            Assert.Equal("content of README", File.ReadAllText(Remote(sDestination + "/README")));
+            Assert.Equal("content of .hidden.txt", File.ReadAllText(Remote(sDestination + "/.hidden.txt")));
+            Assert.Equal("content of i.txt", File.ReadAllText(Remote(sDestination + "/indexed" + sIndexed + "/i.txt")));
             Assert.Equal("newer content on the server", File.ReadAllText(Path.Combine(sSource, "old.txt")));
             Assert.False(File.Exists(Remote(sDestination + "/extra.txt")));
             Assert.False(File.Exists(Remote(sDestination + "/" + RegSettings.Instance.StopFileName)));
@@ -118,6 +131,10 @@ namespace SimpleSend.Tests
             items.Add("/", new List<string> { "Set" });
             project.WebTransfers.Add(new CWebDAVTransfer("Web", "", "", "127.0.0.1:8081", items));
 
+            // SSL is on by default, and this server speaks plain HTTP, so nothing goes out in clear.
+            Run(project);
+            Assert.False(File.Exists(Path.Combine(Work, "dav", files[0])));
+            project.WebTransfers[0].Options.UseSLL = false;
             Run(project);
 
             foreach (string sFile in files)
@@ -140,6 +157,20 @@ namespace SimpleSend.Tests
             Assert.Equal("content of a.txt", File.ReadAllText(Path.Combine(sMirror, "a.txt")));
             Assert.Equal("newer in the mirror", File.ReadAllText(Path.Combine(sSource, "both.txt")));
             Assert.Equal("content of d.txt", File.ReadAllText(Path.Combine(sSource, "d.txt")));
+
+            // A set with no files still takes the mirror's files; a file named like the mirror's
+            // subfolder stops that copy, and the stop file goes all the same.
+            string sEmpty = NewFolder("sub"), sOnlyMirror = NewFolder("e.txt"), sBlocked = NewFolder("sub/x.txt");
+            project = new CProject();
+            project.FileSets.Add(FileSet("None", sEmpty, "*.txt", true));
+            project.FileSyncs.Add(new CFileSync("Sync", new CSerializedSortedDictionary<string, List<string>> { { sOnlyMirror, new List<string> { "None" } }, { sBlocked, new List<string> { "None" } } }));
+            project.FileSyncs[0].Options.UseStopFiles = true;
+
+            Run(project);
+
+            Assert.Equal("content of e.txt", File.ReadAllText(Path.Combine(sEmpty, "e.txt")));
+            Assert.False(File.Exists(Path.Combine(sOnlyMirror, RegSettings.Instance.StopFileName)));
+            Assert.False(File.Exists(Path.Combine(sBlocked, RegSettings.Instance.StopFileName)));
         }
 
         private static void UseLocalSmtp(dynamic options)
@@ -170,16 +201,22 @@ namespace SimpleSend.Tests
             CProject project = new CProject();
             project.FileSets.Add(FileSet("Docs", NewFolder("a.txt", "b.txt"), "*.txt", false));
             project.FileSets.Add(FileSet("Big", sBig, "*.txt", false));
+            string sSplit = NewFolder();
+            File.WriteAllText(Path.Combine(sSplit, "one.txt"), new string('x', 700));
+            File.WriteAllText(Path.Combine(sSplit, "two.txt"), new string('y', 700));
+            project.FileSets.Add(FileSet("Split", sSplit, "*.txt", false));
             CSerializedSortedDictionary<string, CLimitedEMail> items = new CSerializedSortedDictionary<string, CLimitedEMail>();
             items.Add("Docs", new CLimitedEMail("docs@example.com", "Docs " + sMarker, "Here they are", CLimitedEMail.ELimitType.FilesNumber, 1024, 10));
             items.Add("Big", new CLimitedEMail("big@example.com", "Big " + sMarker, "Too big", CLimitedEMail.ELimitType.Size, 1, 10));
+            items.Add("Split", new CLimitedEMail("split@example.com", "Split " + sMarker, "Two parts", CLimitedEMail.ELimitType.Size, 1, 10));
             project.EMailTransfers.Add(new CEMailTransfer("Mail", items));
             UseLocalSmtp(project.EMailTransfers[0].Options);
 
             List<string> lines = Run(project);
 
-            string sMail = Assert.Single(Mails(sMarker));
-            Assert.Contains("To: docs@example.com", sMail);
+            // The two files of "Split" pass the 1 KB limit together, so each goes in a mail of its own.
+            Assert.Equal(2, Mails(sMarker).Count(m => m.Contains("To: split@example.com")));
+            string sMail = Assert.Single(Mails(sMarker), m => m.Contains("To: docs@example.com"));
             Assert.Contains("a.txt", sMail);
             Assert.Contains("b.txt", sMail);
             Assert.Contains(lines, l => l.Contains("Transfer failed") && l.Contains("larger than the size limit"));
@@ -191,7 +228,7 @@ namespace SimpleSend.Tests
             string sMarker = Guid.NewGuid().ToString("N");
             string sFolder = NewFolder("a.tif", "b.tif");
             string sIndex = Path.Combine(sFolder, "scans.idx");
-            File.WriteAllLines(sIndex, new[] { "a.tif,Alice,alice@example.com", "b.tif,Bob,bob@example.com" });
+            File.WriteAllLines(sIndex, new[] { "a.tif,Alice,alice@example.com", "b.tif,Bob,\"bob@example.com\"" });
             CProject project = new CProject();
             project.FileSets.Add(FileSet("Scans", sFolder, "*.tif", false));
             CSerializedSortedDictionary<string, CLimitedEMail> items = new CSerializedSortedDictionary<string, CLimitedEMail>();
@@ -245,6 +282,33 @@ namespace SimpleSend.Tests
             List<string> mails = Mails(sMarker);
             Assert.Equal(4, mails.Count);
             Assert.Equal(2, mails.Count(m => m.Contains("To: alice@example.com") && m.Contains("Subject: Hello Alice")));
+
+            // Grouped on Name: the last row, alone in its group, takes both attachment columns.
+            string sFiles = NewFolder("one.txt", "two.txt");
+            using (OdbcConnection connection = new OdbcConnection("DSN=SimpleSendTest"))
+            {
+                connection.Open();
+                new OdbcCommand("CREATE TABLE G" + sTable + " (ID INTEGER PRIMARY KEY, Name TEXT, Mail TEXT, A1 TEXT, A2 TEXT)", connection).ExecuteNonQuery();
+                foreach (string sName in new[] { "Bob", "Bob", "Amy" })
+                {
+                    OdbcCommand insert = new OdbcCommand("INSERT INTO G" + sTable + " (Name, Mail, A1, A2) VALUES (?, ?, ?, ?)", connection);
+                    foreach (string sValue in new[] { sName, sName.ToLower() + "@example.com", Path.Combine(sFiles, "one.txt"), Path.Combine(sFiles, "two.txt") })
+                        insert.Parameters.AddWithValue("", sValue);
+                    insert.ExecuteNonQuery();
+                }
+            }
+            CAutomailer grouped = new CAutomailer("Grouped", "SimpleSendTest", "", "", "", EConnectionType.System, new CEMail("%Mail%", "Group " + sMarker, "Files", "%A1%;%A2%"));
+            grouped.TableName = "G" + sTable;
+            UseLocalSmtp(grouped.Options);
+            grouped.Options.SendOnUniqueValues = true;
+            grouped.Options.UniqueValueColumn = "Name";
+            project.Automailers[0] = grouped;
+
+            Run(project);
+
+            string sAmy = Assert.Single(Mails(sMarker), m => m.Contains("To: amy@example.com"));
+            Assert.Contains("one.txt", sAmy);
+            Assert.Contains("two.txt", sAmy);
         }
 
         private static string[] Flags(string sTable)
@@ -278,6 +342,13 @@ namespace SimpleSend.Tests
             project.FTPTransfers[0].Items.Values.First().Add("Remove");
             // Nothing listens on this port, so its file fails and stays where it is.
             project.WebTransfers.Add(new CWebDAVTransfer("Web", "", "", "127.0.0.1:1", new CSerializedSortedDictionary<string, List<string>> { { "/", new List<string> { "Remove" } } }));
+            string sReportTo = Guid.NewGuid().ToString("N") + "@example.com";
+            project.Options.EmailReporting = project.Options.OnlyReportErrors = true;
+            project.Options.SMTPServer = "127.0.0.1";
+            project.Options.SMTPPort = 2525;
+            project.Options.SMTPUser = project.Options.SMTPPassword = "test";
+            project.Options.SMTPFrom = "sender@example.com";
+            project.Options.SMTPTo = sReportTo;
 
             Run(project);
 
@@ -288,6 +359,9 @@ namespace SimpleSend.Tests
             Assert.Contains("Sent: " + Path.Combine(sMoveFrom, "m.txt"), sLogText);
             Assert.Contains("Removed: " + Path.Combine(sRemoveFrom, "r.txt"), sLogText);
             Assert.Contains("Error: " + Path.Combine(sRemoveFrom, "r.txt"), sLogText);
+            // A second run, with nothing left to send, has no errors to report.
+            Run(project);
+            Assert.Single(Mails(sReportTo));
         }
 
         [Fact]

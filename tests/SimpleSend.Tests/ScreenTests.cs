@@ -26,7 +26,15 @@ namespace SimpleSend.Tests
             {
                 Assert.NotNull(service.Icon);
                 Assert.Equal("Not Installed", Field<Label>(service, "lblStatus").Text);
-                Assert.NotEmpty(Field<FolderTreeView>(browse, "ftvFolders").Nodes);
+                FolderTreeView tree = Field<FolderTreeView>(browse, "ftvFolders");
+                Assert.NotEmpty(tree.Nodes);
+                // A sibling whose name starts the wanted folder's name is passed over.
+                string sFolder = TestFolders.Create();
+                Directory.CreateDirectory(Path.Combine(sFolder, "ab"));
+                Directory.CreateDirectory(Path.Combine(sFolder, "abc", "inner"));
+                browse.Show();
+                tree.NavigateToFolder(Path.Combine(sFolder, "abc", "inner"));
+                Assert.Equal(Path.Combine(sFolder, "abc", "inner"), tree.GetSelectedNodePath());
             }
         }
 
@@ -39,6 +47,8 @@ namespace SimpleSend.Tests
             using (ServiceOptionsForm form = new ServiceOptionsForm { Project = project })
             {
                 Assert.Equal("3", Field<TextBox>(form, "tbHoursMins").Text);
+                // Text that is no number keeps the interval the project has.
+                Field<TextBox>(form, "tbHoursMins").Text = "three";
                 Field<Button>(form, "btnSaveChanges").PerformClick();
             }
             bool bFound;
@@ -53,6 +63,7 @@ namespace SimpleSend.Tests
             File.WriteAllText(Path.Combine(sFolder, "b.pdf"), "b");
             CFileSet fileSet = new CFileSet("Set", new CListItems { new CFileSet.CDirectory(sFolder, "*.txt", false) });
             using (FileSetForm form = (FileSetForm)fileSet.GetForm())
+            using (Form host = Host(form))
             {
                 FolderTreeViewShell tree = Field<FolderTreeViewShell>(form, "ftwFileSystem");
                 tree.SelectedNode = new TreeNode("test") { Tag = sFolder };
@@ -60,6 +71,18 @@ namespace SimpleSend.Tests
                 tree.SelectedNode = tree.Nodes[tree.Nodes.Count - 1];
                 FilesListView files = Field<FilesListView>(form, "lvFiles");
                 Assert.Equal(new[] { "a.txt", "b.pdf" }, new[] { files.Items[0].Text, files.Items[1].Text }.OrderBy(s => s));
+                Assert.Single(((CFileSet)form.AssociatedObject).Items);
+
+                // A file dropped from the shell joins the set; removing it marks the form dirty.
+                string sDropped = Path.Combine(sFolder, "b.pdf");
+                form.GetType().GetMethod("TaskFilesListDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null,
+                    new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { sDropped }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                Assert.Equal(sDropped, ((CFileSet)form.AssociatedObject).Items[1].Name);
+                form.ResetDirty();
+                ListView tasks = Field<ListView>(form, "lvTaskFiles");
+                tasks.Items[1].Selected = true;
+                Field<Button>(form, "btnRemoveTaskFiles").PerformClick();
+                Assert.True(form.IsDirty);
                 Assert.Single(((CFileSet)form.AssociatedObject).Items);
             }
         }
@@ -129,6 +152,18 @@ namespace SimpleSend.Tests
             Assert.True(mailOptions.TestMode);
             Field<CheckBox>(mail, "chkUseFlagField").Checked = true;
             Assert.Throws<ApplicationException>(() => mail.VerifyOptions());
+
+            // The file set's attribute and stop file boxes, and the sync's, mark their pages.
+            FileSetOptionsControl fileSet = (FileSetOptionsControl)new CFileSet().GetOptionsControl();
+            foreach (string sBox in new[] { "cbHiddenFiles", "cbSystemFiles", "cbUseStopFiles" })
+            {
+                fileSet.ResetDirty();
+                Field<CheckBox>(fileSet, sBox).Checked = true;
+                Assert.True(fileSet.IsDirty);
+            }
+            FileSyncOptionsControl sync = (FileSyncOptionsControl)new CFileSync().GetOptionsControl();
+            Field<CheckBox>(sync, "cbUseStopFiles").Checked = true;
+            Assert.True(sync.IsDirty);
 
             CWebDAVTransferOptions webOptions = new CWebDAVTransferOptions();
             WebDAVTransferOptionsControl web = (WebDAVTransferOptionsControl)new CWebDAVTransfer { Options = webOptions }.GetOptionsControl();

@@ -23,12 +23,16 @@ namespace SimpleSend.Tests
             CFtpBrowser browser = new CFtpBrowser("ftp://127.0.0.1", "test", "test", "2121", true, false, 0);
 
             browser.UploadFile(sFile, sFolder + "/sub", null);
+            // A listing may hold files past 2 GB.
+            using (FileStream big = File.Create(Path.Combine(Environment.GetEnvironmentVariable("SIMPLESEND_TEST_WORK"), "ftp" + sFolder, "big.bin")))
+                big.SetLength(3L << 30);
             Dictionary<string, CFtpItem> files = browser.GetFileItems(sFolder, true);
             List<CFtpItem> folders = browser.GetDirItems(sFolder);
             browser.CloseConnection();
 
             CFtpItem item = files[sFolder + "/sub/a.txt"];
             Assert.Equal((int)new FileInfo(sFile).Length, item.Size);
+            Assert.Equal(3L << 30, files[sFolder + "/big.bin"].Size);
             Assert.Equal(sFolder + "/sub", item.AbsolutePath);
             Assert.Equal(new[] { "sub" }, folders.Select(f => f.Name));
         }

@@ -39,7 +39,7 @@ namespace SimpleSend
 		{
 			try
 			{
-				var SimpleIndexKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(SIMPLEINDEX_KEY);
+				using var SimpleIndexKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(SIMPLEINDEX_KEY);
 				if (SimpleIndexKey != null)
 				{
 					this.m_sDefaultInput = (string)SimpleIndexKey.GetValue(INPUT_VALUE);

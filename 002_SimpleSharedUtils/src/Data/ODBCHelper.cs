@@ -61,13 +61,16 @@ namespace SimpleShared.Utils.Data
                         drViews = dtView.Select("TABLE_TYPE='TABLE' or TABLE_TYPE='VIEW'", "TABLE_NAME", DataViewRowState.CurrentRows);
 
 
-                    // Tables come first, then views, each sorted by TABLE_NAME. A view can appear
-                    // twice, since the table filter also admits VIEW rows. With 3 tables and 2
-                    // views, i runs from 0 to 4, and i = 3 reads drViews[0].
+                    // Tables come first, then views, each sorted by TABLE_NAME. A view the table
+                    // filter already admitted is not added again. With 3 tables and 2 views, i
+                    // runs from 0 to 4, and i = 3 reads drViews[0].
                     for (int i = 0; i < (drTables.Length + drViews.Length); i++)
                     {
                         if (i >= drTables.Length)
-                            tables.Add(Convert.ToString(drViews[i - drTables.Length]["TABLE_NAME"]));
+                        {
+                            if (!tables.Contains(Convert.ToString(drViews[i - drTables.Length]["TABLE_NAME"])))
+                                tables.Add(Convert.ToString(drViews[i - drTables.Length]["TABLE_NAME"]));
+                        }
                         else
                             tables.Add(Convert.ToString(drTables[i]["TABLE_NAME"]));
                     }
@@ -112,12 +115,15 @@ namespace SimpleShared.Utils.Data
 
         /// <summary>
         /// Keeps the connection and adapter in fields for UpdateDataTable and CloseConnection,
-        /// which throw NullReferenceException unless this ran first. A second call replaces both
-        /// fields without closing the earlier connection. GetUpdateCommand throws
-        /// InvalidOperationException when the table returns no primary key or unique column.
+        /// which throw NullReferenceException unless this ran first. A second call closes the
+        /// earlier connection before replacing both fields. GetUpdateCommand throws
+        /// InvalidOperationException when the table returns no primary key or unique column, and
+        /// the connection is then closed.
         /// </summary>
         public DataTable GetDataTableKeepOpen(string sTableName)
         {
+            if (dbcConn != null)
+                dbcConn.Close();
             dbcConn = Connection;
             DataTable dtTable = new DataTable();
 
@@ -127,10 +133,18 @@ namespace SimpleShared.Utils.Data
             cmdSelect.CommandText = "SELECT * FROM [" + EscapeTableName(sTableName) + "]";
             cmdSelect.Connection = dbcConn;
             ddaAdapter.SelectCommand = cmdSelect;
-            dbcConn.Open();
-            ddaAdapter.Fill(dtTable);
-            DbCommandBuilder cmdBuilder = CommandBuilder;
-            ddaAdapter.UpdateCommand = cmdBuilder.GetUpdateCommand();
+            try
+            {
+                dbcConn.Open();
+                ddaAdapter.Fill(dtTable);
+                DbCommandBuilder cmdBuilder = CommandBuilder;
+                ddaAdapter.UpdateCommand = cmdBuilder.GetUpdateCommand();
+            }
+            catch
+            {
+                dbcConn.Close();
+                throw;
+            }
             return dtTable;
         }
 
@@ -198,8 +212,7 @@ namespace SimpleShared.Utils.Data
         }
 
         /// <summary>
-        /// Returns with the connection still open. This class keeps no reference to it, so closing
-        /// it is up to the caller.
+        /// Returns with the connection still open; closing the reader closes it too.
         /// </summary>
         public DbDataReader GetDataReader(string sTableName)
         {
@@ -208,7 +221,7 @@ namespace SimpleShared.Utils.Data
             cmd.CommandText = "SELECT * FROM [" + EscapeTableName(sTableName) + "]";
             cmd.Connection = conn;
             conn.Open();
-            DbDataReader dr = cmd.ExecuteReader();
+            DbDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
             return dr;
         }
 

@@ -25,7 +25,14 @@ namespace SimpleShared.Utils.Network
 			request.ContentType = "text/xml";
 			request.ContentLength = 0;
 
-			HttpWebResponse response = (HttpWebResponse) request.GetResponse();
+			// A 404 means the file does not exist; any other failure reaches the caller.
+			HttpWebResponse response;
+			try {
+				response = (HttpWebResponse) request.GetResponse();
+			}
+			catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound) {
+				return false;
+			}
 
 			Stream stream = response.GetResponseStream();
 
@@ -77,6 +84,7 @@ namespace SimpleShared.Utils.Network
 
 					while(iBytesRead > 0)
 					{
+						long lSentBefore = lBytesSent;
 						try
 						{
 							stream.Write(buffer, 0, iBytesRead);
@@ -89,7 +97,9 @@ namespace SimpleShared.Utils.Network
 									new CUploadState(lFileSize, lBytesSent, iBytesRead, sFileName));
 							}
 						}
-						catch(Exception ex)
+						// Only a failed write is retried; once the chunk is written, an error from
+						// the progress report leaves the upload rather than sending it again.
+						catch(Exception ex) when (lBytesSent == lSentBefore)
 						{
 							// A failed write rewinds the file by the chunk just read, so the next
 							// Read resends it. Up to 50 retries are allowed across the whole
@@ -100,7 +110,7 @@ namespace SimpleShared.Utils.Network
 							}
 							else
 							{
-								throw new Exception("Error occurred during upload, too many retries. \n{0}", ex);
+								throw new Exception(string.Format("Error occurred during upload, too many retries. \n{0}", ex.Message), ex);
 							}
 						}
 
@@ -118,6 +128,8 @@ namespace SimpleShared.Utils.Network
 					}
 				}
 			}
+			// The PUT is complete, checked and its connection free once its response is read.
+			request.GetResponse().Close();
 		}
 	}
 }

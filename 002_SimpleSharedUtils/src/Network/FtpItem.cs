@@ -12,7 +12,7 @@ namespace SimpleShared.Utils.Network
 		private EFtpItemType m_Type;
 		private string m_sName;
 		private DateTime m_dtModified;
-		private Int32 m_size;
+		private Int64 m_size;
 		private string m_sAbsolutePath;
 		private bool m_bProcessed;
 
@@ -31,9 +31,9 @@ namespace SimpleShared.Utils.Network
 			m_Type = type;
 			m_sName = sName;
 			// DateTime.Parse reads the text in the current culture and throws FormatException if
-			// it cannot; Convert.ToInt32 throws OverflowException for sizes above Int32.MaxValue.
+			// it cannot; Convert.ToInt64 takes sizes past 2 GB.
 			m_dtModified = DateTime.Parse(sModifiedDate);
-			m_size = Convert.ToInt32(size);
+			m_size = Convert.ToInt64(size);
 			m_sAbsolutePath = absolutePath;
 		}
 
@@ -60,7 +60,7 @@ namespace SimpleShared.Utils.Network
 			get { return m_dtModified; }
 		}
 
-		public Int32 Size
+		public Int64 Size
 		{
 			get { return m_size; }
 		}

@@ -43,6 +43,9 @@ namespace SimpleShared.Utils.Shell
         [DllImport("Shell32.dll", CharSet=CharSet.Auto)]
         private static extern UInt32 ExtractIconEx(String lpszFile, int nIconIndex, IntPtr[] phiconLarge, IntPtr[] phiconSmall, UInt32 nIcons);
 
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         #endregion // Windows API DLL Imports
 
         #region Windows API Structures/Enumerations
@@ -123,10 +126,9 @@ namespace SimpleShared.Utils.Shell
             // node image indices are system icon indices.
             hImgSmall = (IntPtr)GetSystemImageList(IconSize.Small);
 
-            int r = SendMessage(tree.Handle, TVM_SETIMAGELIST,
-                                TVSIL_NORMAL, hImgSmall);
-            if (r != 0)
-                Marshal.ThrowExceptionForHR(r);
+            // The reply is the tree's previous image list, not an error code.
+            SendMessage(tree.Handle, TVM_SETIMAGELIST,
+                        TVSIL_NORMAL, hImgSmall);
         }
 
         /// <summary>
@@ -239,8 +241,10 @@ namespace SimpleShared.Utils.Shell
             } 
 
             // The handle from SHGFI_ICON is owned by the caller. Icon.FromHandle wraps it without
-            // taking ownership, and Dispose does not destroy it.
-            return Icon.FromHandle(shfi.hIcon);
+            // taking ownership, so a copy is returned and the handle destroyed.
+            Icon icon = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
+            DestroyIcon(shfi.hIcon);
+            return icon;
         }
         
         /// <summary>
@@ -279,10 +283,13 @@ namespace SimpleShared.Utils.Shell
         {
             IntPtr [] hSmallIcon = new IntPtr[1];
             IntPtr [] hLargeIcon = new IntPtr[1];
-            // Extracts one icon at the given index from shell32.dll in the system directory. Only
-            // the small (16x16) handle is wrapped.
+            // Extracts one icon at the given index from shell32.dll in the system directory. A
+            // copy of the small (16x16) one is returned, and both extracted handles destroyed.
             ExtractIconEx(Environment.SystemDirectory + @"\shell32.dll", index, hLargeIcon, hSmallIcon, 1);
-            return Icon.FromHandle(hSmallIcon[0]);
+            Icon icon = (Icon)Icon.FromHandle(hSmallIcon[0]).Clone();
+            DestroyIcon(hSmallIcon[0]);
+            DestroyIcon(hLargeIcon[0]);
+            return icon;
         }
 
         #region Private Methods

@@ -244,137 +244,93 @@ namespace SimpleSend.BLL
       else
         dt = odbc.GetDataTableKeepOpen(m_sTableName); 
       
-      string currentValue = String.Empty;
+      // Null until the first group starts, so an empty column value is a group of its own.
+      string currentValue = null;
       List<DataRow> Rows = new List<DataRow>();
       // One SmtpClient is shared by every message built in the loop.
       SmtpClient smtpClient = new SmtpClient();
-      for (int i = 0; i < dt.Rows.Count; i++)
+      try
       {
-        DataRow dr = dt.Rows[i];
-        CEMail email = new CEMail(m_Email, smtpClient);
-        if (Options.SendOnUniqueValues)
+        for (int i = 0; i < dt.Rows.Count; i++)
         {
-          // The group key is the column value as a string. Rows are collected until the value
-          // changes, and the collected group is sent on the row where it changes. That row then
-          // starts the next group.
-          string uniqueValue = dr[Options.UniqueValueColumn].ToString();
-          //process emails with the same value in unique value column
-          if (currentValue == String.Empty && i+1 != dt.Rows.Count)
+          DataRow dr = dt.Rows[i];
+          CEMail email = new CEMail(m_Email, smtpClient);
+          if (Options.SendOnUniqueValues)
           {
-            currentValue = uniqueValue;
-            Rows.Add(dr);
-          }
-          else if (currentValue == uniqueValue && i+1 != dt.Rows.Count)
-          {
-            Rows.Add(dr);
-          }
-          else
-          {
-            bool bSendAgain = false;
-            // The last row has no next row to close its group. It joins the current group if its
-            // value matches or if no group has been started. Otherwise the current group is sent
-            // first and the last row is then sent alone through bSendAgain.
-            if(i+1 == dt.Rows.Count)
+            // The group key is the column value as a string. Rows are collected until the value
+            // changes, and the collected group is sent on the row where it changes. That row then
+            // starts the next group.
+            string uniqueValue = dr[Options.UniqueValueColumn].ToString();
+            //process emails with the same value in unique value column
+            if (currentValue == null && i+1 != dt.Rows.Count)
             {
-              if(currentValue == uniqueValue)
-                Rows.Add(dr);
-              else if(currentValue == String.Empty)
-                Rows.Add(dr);
-              else
-                bSendAgain = true;
+              currentValue = uniqueValue;
+              Rows.Add(dr);
             }
-            currentValue = uniqueValue;
-            email.MergeEMailFields(Rows);
-            //send emails
-            List<string> attachmentList = new List<string>();
-            string attachmentString = email.Attachment;
-            if (!String.IsNullOrEmpty(attachmentString))
+            else if (currentValue == uniqueValue && i+1 != dt.Rows.Count)
             {
-              attachmentList = new List<string>();
-              // A template attachment written as "%col%" or "%a%;%b%" is read as column names.
-              // Every column is read from every row in the group, so two rows and two columns give
-              // four paths.
-              if (m_Email.Attachment.StartsWith("%") &&
-                 m_Email.Attachment.EndsWith("%"))
+              Rows.Add(dr);
+            }
+            else
+            {
+              bool bSendAgain = false;
+              // The last row has no next row to close its group. It joins the current group if its
+              // value matches or if no group has been started. Otherwise the current group is sent
+              // first and the last row is then sent alone through bSendAgain.
+              if(i+1 == dt.Rows.Count)
               {
-                string[] children = m_Email.Attachment.Split(';');
-                foreach (DataRow d in Rows)
-                {
-                  foreach (string s in children)
-                  {
-                    attachmentList.Add(d[s.Replace(
-                      "%", String.Empty)].ToString());
-                  }
-                }
+                if(currentValue == uniqueValue)
+                  Rows.Add(dr);
+                else if(currentValue == null)
+                  Rows.Add(dr);
+                else
+                  bSendAgain = true;
               }
-              else
-                attachmentList.Add(attachmentString);
-            }
-            try
-            {
-              if (m_Options.UseMAPI)
-                email.SendEMailMAPI(attachmentList, Options.PrepareEMails);
-              else
-                email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
-                  m_Options.From, attachmentList, m_Options.PortNumber,
-                  m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
-              // Each attachment raises its own uploaded event. A message with no attachments
-              // reports its recipient instead.
-              if (attachmentList.Count > 0)
-              {
-                for (int j = 0; j < attachmentList.Count; j++)
-                {
-                  FileInfo fileinfo = new FileInfo(attachmentList[j]);
-                  if(doEvents)
-                    RaiseFileUploaded(this, new UploadedFileEventArgs(
-                      attachmentList[j]));
-                }
-              }
-              else
-              {
-                if(doEvents)
-                  RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
-              }
-            }
-            catch (Exception ex)
-            {
-              if(doEvents)
-                RaiseTransferError(this,
-                  new TransferErrorFileEventArgs(ex, email.To));
-            }
-            // The row that closed the group starts the next one, so no row is skipped.
-            Rows = new List<DataRow>();
-            Rows.Add(dr);
-            if (bSendAgain)
-            {
-              // This message is built without the shared SmtpClient. Its attachment string is used
-              // as a single path, unlike the group branch, which can expand column names.
-              email = new CEMail(m_Email);
+              currentValue = uniqueValue;
               email.MergeEMailFields(Rows);
-              List<string> attachmentAgain = null;
-              attachmentString = email.Attachment;
+              //send emails
+              List<string> attachmentList = new List<string>();
+              string attachmentString = email.Attachment;
               if (!String.IsNullOrEmpty(attachmentString))
               {
-                attachmentAgain = new List<string>();
-                attachmentAgain.Add(attachmentString);
+                attachmentList = new List<string>();
+                // A template attachment written as "%col%" or "%a%;%b%" is read as column names.
+                // Every column is read from every row in the group, so two rows and two columns give
+                // four paths.
+                if (m_Email.Attachment.StartsWith("%") &&
+                   m_Email.Attachment.EndsWith("%"))
+                {
+                  string[] children = m_Email.Attachment.Split(';');
+                  foreach (DataRow d in Rows)
+                  {
+                    foreach (string s in children)
+                    {
+                      attachmentList.Add(d[s.Replace(
+                        "%", String.Empty)].ToString());
+                    }
+                  }
+                }
+                else
+                  attachmentList.Add(attachmentString);
               }
               try
               {
                 if (m_Options.UseMAPI)
-                  email.SendEMailMAPI(attachmentAgain, Options.PrepareEMails);
+                  email.SendEMailMAPI(attachmentList, Options.PrepareEMails);
                 else
                   email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
-                    m_Options.From, attachmentAgain, m_Options.PortNumber,
+                    m_Options.From, attachmentList, m_Options.PortNumber,
                     m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
-                if (attachmentAgain != null && attachmentAgain.Count > 0)
+                // Each attachment raises its own uploaded event. A message with no attachments
+                // reports its recipient instead.
+                if (attachmentList.Count > 0)
                 {
-                  for (int k = 0; k < attachmentAgain.Count; k++)
+                  for (int j = 0; j < attachmentList.Count; j++)
                   {
-                    FileInfo fileinfo = 
-                      new FileInfo(attachmentAgain[k]);
+                    FileInfo fileinfo = new FileInfo(attachmentList[j]);
                     if(doEvents)
                       RaiseFileUploaded(this, new UploadedFileEventArgs(
-                        attachmentAgain[k]));
+                        attachmentList[j]));
                   }
                 }
                 else
@@ -387,74 +343,131 @@ namespace SimpleSend.BLL
               {
                 if(doEvents)
                   RaiseTransferError(this,
-                    new TransferErrorFileEventArgs(ex, email.To, email.Attachment));
+                    new TransferErrorFileEventArgs(ex, email.To));
               }
-            }
-          }
-        }
-        else
-        {
-          //send emails
-          email.MergeEMailFields(dr);
-          List<string> attachmentList = null;
-          string attachmentString = email.Attachment;
-          if (!String.IsNullOrEmpty(attachmentString))
-          {
-            // In per-row mode the merged attachment is split on ';' into separate paths. Empty
-            // entries are skipped when events are raised.
-            if (attachmentString.Contains(";"))
-              attachmentList = new List<string>(attachmentString.Split(';'));
-            else
-            {
-              attachmentList = new List<string>();
-              attachmentList.Add(attachmentString);
-            }
-          }
-          try
-          {
-            if (m_Options.UseMAPI)
-              email.SendEMailMAPI(attachmentList, Options.PrepareEMails);
-            else
-              email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
-                m_Options.From, attachmentList, m_Options.PortNumber,
-                m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
-            if (attachmentList != null && attachmentList.Count > 0)
-            {
-              for (int j = 0; j < attachmentList.Count; j++)
+              // The row that closed the group starts the next one, so no row is skipped.
+              Rows = new List<DataRow>();
+              Rows.Add(dr);
+              if (bSendAgain)
               {
-                if (!String.IsNullOrEmpty(attachmentList[j]))
+                // This message is built without the shared SmtpClient. Its attachment columns are
+                // read from the row as in the group branch.
+                email = new CEMail(m_Email);
+                email.MergeEMailFields(Rows);
+                List<string> attachmentAgain = null;
+                attachmentString = email.Attachment;
+                if (!String.IsNullOrEmpty(attachmentString))
                 {
-                  FileInfo fileinfo = new FileInfo(attachmentList[j]);
+                  attachmentAgain = new List<string>();
+                  if (m_Email.Attachment.StartsWith("%") && m_Email.Attachment.EndsWith("%"))
+                  {
+                    foreach (string s in m_Email.Attachment.Split(';'))
+                      attachmentAgain.Add(dr[s.Replace("%", String.Empty)].ToString());
+                  }
+                  else
+                    attachmentAgain.Add(attachmentString);
+                }
+                try
+                {
+                  if (m_Options.UseMAPI)
+                    email.SendEMailMAPI(attachmentAgain, Options.PrepareEMails);
+                  else
+                    email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
+                      m_Options.From, attachmentAgain, m_Options.PortNumber,
+                      m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
+                  if (attachmentAgain != null && attachmentAgain.Count > 0)
+                  {
+                    for (int k = 0; k < attachmentAgain.Count; k++)
+                    {
+                      FileInfo fileinfo = 
+                        new FileInfo(attachmentAgain[k]);
+                      if(doEvents)
+                        RaiseFileUploaded(this, new UploadedFileEventArgs(
+                          attachmentAgain[k]));
+                    }
+                  }
+                  else
+                  {
+                    if(doEvents)
+                      RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
+                  }
+                }
+                catch (Exception ex)
+                {
                   if(doEvents)
-                    RaiseFileUploaded(this, new UploadedFileEventArgs(
-                      attachmentList[j]));
+                    RaiseTransferError(this,
+                      new TransferErrorFileEventArgs(ex, email.To, email.Attachment));
                 }
               }
             }
-            else
+          }
+          else
+          {
+            //send emails
+            email.MergeEMailFields(dr);
+            List<string> attachmentList = null;
+            string attachmentString = email.Attachment;
+            if (!String.IsNullOrEmpty(attachmentString))
+            {
+              // In per-row mode the merged attachment is split on ';' into separate paths. Empty
+              // entries are skipped when events are raised.
+              if (attachmentString.Contains(";"))
+                attachmentList = new List<string>(attachmentString.Split(';'));
+              else
+              {
+                attachmentList = new List<string>();
+                attachmentList.Add(attachmentString);
+              }
+            }
+            try
+            {
+              if (m_Options.UseMAPI)
+                email.SendEMailMAPI(attachmentList, Options.PrepareEMails);
+              else
+                email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
+                  m_Options.From, attachmentList, m_Options.PortNumber,
+                  m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
+              if (attachmentList != null && attachmentList.Count > 0)
+              {
+                for (int j = 0; j < attachmentList.Count; j++)
+                {
+                  if (!String.IsNullOrEmpty(attachmentList[j]))
+                  {
+                    FileInfo fileinfo = new FileInfo(attachmentList[j]);
+                    if(doEvents)
+                      RaiseFileUploaded(this, new UploadedFileEventArgs(
+                        attachmentList[j]));
+                  }
+                }
+              }
+              else
+              {
+                if(doEvents)
+                  RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
+              }
+            }
+            catch (Exception ex)
             {
               if(doEvents)
-                RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
+                RaiseTransferError(this,
+                  new TransferErrorFileEventArgs(ex, email.To, email.Attachment));
             }
           }
-          catch (Exception ex)
+          //update flag field
+          if(m_Options.UseFlagField && !Options.TestMode)
           {
-            if(doEvents)
-              RaiseTransferError(this,
-                new TransferErrorFileEventArgs(ex, email.To, email.Attachment));
+            odbc.UpdateFlagField(m_sTableName, Options.FlagField,
+              Options.ChangedValue, idFieldName, dr[idFieldName].ToString());
           }
         }
-        //update flag field
-        if(m_Options.UseFlagField && !Options.TestMode)
-        {
-          odbc.UpdateFlagField(m_sTableName, Options.FlagField,
-            Options.ChangedValue, idFieldName, dr[idFieldName].ToString());
-        }
       }
-      // The connection was opened with a KeepOpen read, so that it could be reused for the flag
-      // updates, and it is closed only here. If an exception escapes the loop, this line is not
-      // reached.
-      odbc.CloseConnection();
+      finally
+      {
+        // The connection was opened with a KeepOpen read, so that it could be reused for the
+        // flag updates; it and the shared SmtpClient are released however the loop ends.
+        smtpClient.Dispose();
+        odbc.CloseConnection();
+      }
     }
   }
   /// <summary>

@@ -233,9 +233,15 @@ namespace SimpleSend.BLL
                 // becomes its own folder and the suffix is just "\a.txt".
                 for (int i = 0; i < lstItems.Count; i++)
                 {
+                    // Only directories honour these flags. CFile ignores the setter, so copying
+                    // the flags to it would have no effect. Copied here, before either pass lists
+                    // the files, so both passes use the current options.
+                    if (lstItems[i] is CDirectory)
+                    {
+                        lstItems[i].IncludeHidden = Options.IncludeHidden;
+                        lstItems[i].IncludeSystem = Options.IncludeSystem;
+                    }
 
-                    // Uses the directory items' IncludeHidden and IncludeSystem as they stand now.
-                    // They are copied from Options only in the FileNames pass further down.
                     for (int j = 0; j < lstItems[i].Files.Count; j++)
                     {
                         m_lstFileInfos.Add(new CFileInfo(lstItems[i].Files[j], lstItems[i].Name));
@@ -329,14 +335,7 @@ namespace SimpleSend.BLL
 
                 for (int i = 0; i < lstItems.Count; i++)
                 {
-                    // Only directories honour these flags. CFile ignores the setter, so copying
-                    // the flags to it would have no effect.
-                    if (lstItems[i] is CDirectory)
-                    {
-                        lstItems[i].IncludeHidden = Options.IncludeHidden;
-                        lstItems[i].IncludeSystem = Options.IncludeSystem;
-                    }
-
+                    // The items carry the hidden and system flags the FileInfos pass copied.
                     m_lstFileNames.AddRange(lstItems[i].Files);
 
                     for (int j = 0; j < lstItems[i].Files.Count; j++)
@@ -349,8 +348,8 @@ namespace SimpleSend.BLL
             //Check sizes against the Options
             if (Options.IgnoreFileSize)
             {
-                // Unlike the FileInfos pass, this reads the size from disk now. new
-                // FileInfo(...).Length throws for a name that does not exist.
+                // Unlike the FileInfos pass, this reads the size from disk now. A name that does
+                // not exist counts as size 0, as in the FileInfos pass.
                 for (int i = 0; i < m_lstFileNames.Count; i++)
                 {
                     FileInfo fi = new FileInfo(m_lstFileNames[i]);
@@ -370,7 +369,7 @@ namespace SimpleSend.BLL
 
 
 
-                    if (fi.Length < lIgnoreSize)
+                    if ((fi.Exists ? fi.Length : 0) < lIgnoreSize)
                     {
 
                         m_lstFileNames.RemoveAt(i);
@@ -502,19 +501,27 @@ namespace SimpleSend.BLL
             }
 
             /// <summary>
-            /// Expects a full path. Replacing the name leaves the folder with its trailing
-            /// backslash, and the name is removed wherever it occurs in the string.
+            /// Expects a full path. The folder is the path's directory part, without a trailing
+            /// separator.
             /// </summary>
             public CFileInfo(string sName)
             {
                 //Assume it's the full path
                 m_sName = System.IO.Path.GetFileName(sName);
-                m_sPath = sName.Replace(m_sName, string.Empty);
+                m_sPath = System.IO.Path.GetDirectoryName(sName);
                 m_sPathPrefix = string.Empty;
 
                 FileInfo fi = new FileInfo(m_sPath + @"\" + m_sName);
-                m_dtModified = fi.LastWriteTime;
-                m_lSize = fi.Length;
+                // A missing or unreadable file leaves the size at 0 and the date at its default
+                // instead of failing the refresh.
+                try
+                {
+                    m_dtModified = fi.LastWriteTime;
+                    m_lSize = fi.Length;
+                }
+                catch
+                {
+                }
 
                 m_dicProcessed = new Dictionary<string, bool>();
                 m_bTransferred = false;
@@ -646,7 +653,7 @@ namespace SimpleSend.BLL
             {
                 get
                 {
-                    return m_sPath.Replace(m_sPathPrefix, string.Empty);
+                    return m_sPathPrefix == string.Empty ? m_sPath : m_sPath.Replace(m_sPathPrefix, string.Empty);
                 }
             }
 
@@ -662,7 +669,7 @@ namespace SimpleSend.BLL
             {
                 get
                 {
-                    return m_sPath.Replace(m_sPathPrefix, string.Empty) + @"\" + m_sName;
+                    return PathSuffix + @"\" + m_sName;
                 }
             }
 

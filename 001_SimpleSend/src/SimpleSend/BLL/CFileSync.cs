@@ -197,83 +197,101 @@ namespace SimpleSend.BLL
 				{
 					System.Threading.Thread.Sleep(5000);
 				}
-				// Takes the lock for this run. It is deleted only at the end of a run that
-				// completes, so an exception thrown before the end leaves it in place.
+				// Takes the lock for this run. It is deleted when the run ends, also when an
+				// exception ends it.
 				StreamWriter sw = new StreamWriter (item.Destination + "\\" + SimpleShared.Utils.RegSettings.Instance.StopFileName);
 				sw.Write (" ");
 				sw.Close();
 			}
 
-			for (int counter = 0; counter < lstSourceFileInfos.Count; counter++)
+			try
 			{
-				string sDestination = item.Destination ;
-				sDestination += lstSourceFileInfos[counter].FullPathSuffix;
-				
-				try
+				for (int counter = 0; counter < lstSourceFileInfos.Count; counter++)
 				{
-					// The indexer throws when the destination has no matching file. The empty
-					// catch below then falls through to a plain source-to-destination copy.
-					CFileInfo fiDestinationFileInfo = (CFileInfo)dicDestinationFileInfo[sDestination];
-					// Marks the destination file as seen so the reverse pass after the loop does
-					// not copy it back.
-					fiDestinationFileInfo.Processed = true;
+					string sDestination = item.Destination ;
+					sDestination += lstSourceFileInfos[counter].FullPathSuffix;
+				
+					try
+					{
+						// The indexer throws when the destination has no matching file. The catch
+						// below then falls through to a plain source-to-destination copy.
+						CFileInfo fiDestinationFileInfo = (CFileInfo)dicDestinationFileInfo[sDestination];
+						// Marks the destination file as seen so the reverse pass after the loop does
+						// not copy it back.
+						fiDestinationFileInfo.Processed = true;
 
-					// A destination file that is as new as, or newer than, the source is copied
-					// back over the source. Equal dates also take this path.
-					if (fiDestinationFileInfo.ModifiedDate >= lstSourceFileInfos[counter].ModifiedDate)
+						// A destination file that is as new as, or newer than, the source is copied
+						// back over the source. Equal dates also take this path.
+						if (fiDestinationFileInfo.ModifiedDate >= lstSourceFileInfos[counter].ModifiedDate)
+						{
+							string destination = item.Destination;
+							destination += lstSourceFileInfos[counter].PathSuffix;
+
+							CopyFile (destination + "\\" + lstSourceFileInfos[counter].Name, lstSourceFileInfos[counter].FullPath);
+							continue;
+						}
+					}
+				
+					catch (Exception ex)
+					{
+						// Only a missing destination file falls through to the plain copy. A failed
+						// copy back is reported, and the newer destination file is left as it is.
+						if (!(ex is KeyNotFoundException))
+						{
+							if (doEvents)
+							{
+								RaiseFileUploaded (this, new UploadedFileEventArgs(lstSourceFileInfos[counter].FullPath, ex));
+							}
+							continue;
+						}
+					}
+					try
 					{
 						string destination = item.Destination;
 						destination += lstSourceFileInfos[counter].PathSuffix;
 
-						CopyFile (destination + "\\" + lstSourceFileInfos[counter].Name, lstSourceFileInfos[counter].FullPath);
-						continue;
-					}
-				}
-				
-				catch {}
-				try
-				{
-					string destination = item.Destination;
-					destination += lstSourceFileInfos[counter].PathSuffix;
+						CopyFile (lstSourceFileInfos[counter].FullPath, destination + "\\" + lstSourceFileInfos[counter].Name);
 
-					CopyFile (lstSourceFileInfos[counter].FullPath, destination + "\\" + lstSourceFileInfos[counter].Name);
-
-					if (doEvents)
+						if (doEvents)
+						{
+							RaiseFileUploaded (this, new UploadedFileEventArgs(lstSourceFileInfos[counter].FullPath));
+						}
+					}
+					catch (Exception ex)
 					{
-						RaiseFileUploaded (this, new UploadedFileEventArgs(lstSourceFileInfos[counter].FullPath));
+	                    // Rethrows application errors so they reach the caller. Any other copy failure
+	                    // is reported per file through the uploaded event, carrying the exception.
+	                    if (ex is ApplicationException)
+	                    {
+	                        throw ex;
+	                    }
+						if (doEvents)
+						{
+							RaiseFileUploaded (this, new UploadedFileEventArgs(lstSourceFileInfos[counter].FullPath, ex));
+						}
 					}
 				}
-				catch (Exception ex)
-				{
-                    // Rethrows application errors so they reach the caller. Any other copy failure
-                    // is reported per file through the uploaded event, carrying the exception.
-                    if (ex is ApplicationException)
-                    {
-                        throw ex;
-                    }
-					if (doEvents)
-					{
-						RaiseFileUploaded (this, new UploadedFileEventArgs(lstSourceFileInfos[counter].FullPath, ex));
-					}
-				}
-			}
 			
-			// Destination files with no source counterpart are copied into the source tree. The
-			// source root is taken from the first source file, so an empty source list throws
-			// here.
-			foreach (KeyValuePair<string, CFileInfo> pair in dicDestinationFileInfo)
-			{
-				CFileInfo currentItem = pair.Value;
-
-				if (! currentItem.Processed)
+				// Destination files with no source counterpart are copied into the source tree. The
+				// source root is taken from the first source file, or from the set's folder when the
+				// set has no files.
+				string sSourceRoot = lstSourceFileInfos.Count > 0 ? lstSourceFileInfos[0].PathPrefix : item.FileSet.GetBaseDirectory;
+				foreach (KeyValuePair<string, CFileInfo> pair in dicDestinationFileInfo)
 				{
-					CopyFile (currentItem.FullPath, lstSourceFileInfos[0].PathPrefix + currentItem.FullPathSuffix);
+					CFileInfo currentItem = pair.Value;
+
+					if (! currentItem.Processed)
+					{
+						CopyFile (currentItem.FullPath, sSourceRoot + currentItem.FullPathSuffix);
+					}
 				}
 			}
-
-			if (Options.UseStopFiles)
+			finally
 			{
-				File.Delete (item.Destination + "\\" + SimpleShared.Utils.RegSettings.Instance.StopFileName);
+				if (Options.UseStopFiles)
+				{
+					File.Delete (item.Destination + "\\" + SimpleShared.Utils.RegSettings.Instance.StopFileName);
+				}
 			}
 		}
 		#endregion

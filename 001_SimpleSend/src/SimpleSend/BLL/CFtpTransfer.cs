@@ -112,10 +112,12 @@ namespace SimpleSend.BLL
         public void Merge(CFtpTransfer cftToMerge)
         {
             Name = cftToMerge.Name;
+            UserName = cftToMerge.UserName;
             Password = cftToMerge.Password;
             Host = cftToMerge.Host;
             Port = cftToMerge.Port;
             UsePassiveMode = cftToMerge.UsePassiveMode;
+            EnableSsl = cftToMerge.EnableSsl;
             FTPTransferMode = cftToMerge.FTPTransferMode;
 
             foreach (string sKey in cftToMerge.Items.Keys)
@@ -284,7 +286,7 @@ namespace SimpleSend.BLL
                         destinationPath = destinationPath + fileInfos[j].FullPathSuffix.Replace("\\", "/");
 
                         // verify we are not creating a directory (only create non-empty files)
-                        if (destinationPath.Contains("."))
+                        if (!Directory.Exists(fileInfos[j].FullPath))
                         {
                             try
                             {
@@ -472,8 +474,15 @@ namespace SimpleSend.BLL
                                         base.RaiseFileDownloaded(this, new UploadedFileEventArgs(sPath3));
                                     }
                                 }
-                                catch
+                                catch (Exception e)
                                 {
+                                    // A failed download is reported and logged, and the loop goes
+                                    // on with the next remote file.
+                                    if (doEvents)
+                                    {
+                                        base.RaiseTransferError(this, new TransferErrorFileEventArgs(item2.AbsolutePath + "/" + item2.Name, e));
+                                    }
+                                    DebugLog.AddToLog("Error downloading " + item2.AbsolutePath + "/" + item2.Name + ": " + e.Message, Simple.FileFunctions.DiagLevel.Low);
                                 }
 
                                 continue;

@@ -17,6 +17,11 @@ namespace SimpleSend.BLL
         private string m_indexFileName;
         private List<List<string>> m_listIndexTable;
         private int m_imageFieldIndex;
+        /// <summary>
+        /// The image column of each row in m_listIndexTable, since files under one mask may place
+        /// it in different columns.
+        /// </summary>
+        private List<int> m_listImageFieldIndexes = new List<int>();
 
         /// <summary>
         /// Constructor
@@ -35,8 +40,7 @@ namespace SimpleSend.BLL
         public CSimpleIndexFile(string indexFileName, string pathPrefix)
         {
             // The wildcard branch and the single-file branch parse lines differently: only the
-            // single-file branch also splits on '|' and tab, and it closes the last field at the
-            // end of the line.
+            // single-file branch also splits on '|' and tab, and keeps empty fields.
             string currFile = indexFileName;
             m_indexFileName = indexFileName;
             m_listIndexTable = new List<List<string>>();
@@ -101,11 +105,21 @@ namespace SimpleSend.BLL
                                 }
                                 else
                                 {
-                                    // In this branch the text after the last separator is never
-                                    // added as a field, so a line needs a trailing separator for
-                                    // its final value to count.
                                     indFieldValue += currChar.ToString();
                                 }
+                            }
+
+                            // The text after the last separator, quoted or not, is the row's last
+                            // field.
+                            if (indFieldValue != String.Empty)
+                            {
+                                indFields.Add(indFieldIndex, indFieldValue);
+                            }
+
+                            // A blank line has no fields, so no image column, and is skipped.
+                            if (indFields.Count == 0)
+                            {
+                                continue;
                             }
 
                             // The image column is taken from the first row whose field ends in
@@ -157,6 +171,7 @@ namespace SimpleSend.BLL
                             }
 
                             m_listIndexTable.Add(indFieldsList);
+                            m_listImageFieldIndexes.Add(m_imageFieldIndex);
                         }
                     }
                     catch (Exception e)
@@ -223,6 +238,19 @@ namespace SimpleSend.BLL
                             }
                         }
 
+                        // A quoted last field ends the line inside the quote loop, so it is
+                        // closed here.
+                        if (indFieldValue != String.Empty)
+                        {
+                            indFields.Add(indFieldIndex, indFieldValue);
+                        }
+
+                        // A blank line has no fields, so no image column, and is skipped.
+                        if (indFields.Count == 0)
+                        {
+                            continue;
+                        }
+
                         if (m_imageFieldIndex == -1)
                         {
                             for (int l = 0; l < indFields.Count; l++)
@@ -261,6 +289,7 @@ namespace SimpleSend.BLL
                         }
 
                         m_listIndexTable.Add(indFieldsList);
+                        m_listImageFieldIndexes.Add(m_imageFieldIndex);
                     }
                 }
                 catch (Exception e)
@@ -319,9 +348,10 @@ namespace SimpleSend.BLL
         public string GetFieldValue(string fileName, int index)
         {
             string lcaseFileName = fileName.ToLower();
-            foreach (List<string> rowPair in m_listIndexTable)
+            for (int j = 0; j < m_listIndexTable.Count; j++)
             {
-                if (lcaseFileName.EndsWith(rowPair[m_imageFieldIndex].ToLower()) && index < rowPair.Count)
+                List<string> rowPair = m_listIndexTable[j];
+                if (lcaseFileName.EndsWith(rowPair[m_listImageFieldIndexes[j]].ToLower()) && index < rowPair.Count)
                 {
                     return rowPair[index];
                 }
@@ -340,7 +370,7 @@ namespace SimpleSend.BLL
 
             for (int j = 0; j < m_listIndexTable.Count; j++)
             {
-                currResolvedNames.Add(m_listIndexTable[j][m_imageFieldIndex]);
+                currResolvedNames.Add(m_listIndexTable[j][m_listImageFieldIndexes[j]]);
             }
 
             return currResolvedNames;

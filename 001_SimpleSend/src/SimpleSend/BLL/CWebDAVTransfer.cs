@@ -36,7 +36,7 @@ namespace SimpleSend.BLL
 
         public void ProcessTransfer(ReportProgressDelegate worker, CTransferItem item, bool doEvents, List<CFileSet> fileSets)
         {
-            CWebDAVBrowser WebDAVBrowser = new CWebDAVBrowser(sProtocol + this.Host, this.UserName, this.Password);
+            CWebDAVBrowser WebDAVBrowser = new CWebDAVBrowser((m_Options.UseSLL ? Constants.HTTPS_PROTOCOL : sProtocol) + this.Host, this.UserName, this.Password);
             for (int i = 0; i < item.FileSet.Items.Count; i++)
             {
                 List<string> lFiles = item.FileSet.Items[i].Files;

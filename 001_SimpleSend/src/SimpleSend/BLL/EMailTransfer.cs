@@ -322,12 +322,18 @@ namespace SimpleSend.BLL
                         if (email.LimitType == CLimitedEMail.ELimitType.Size)
                         {
                             // In Size mode a single file larger than the limit aborts the whole
-                            // item. Otherwise all existing files are added to one list, and
-                            // nSumSize is accumulated but never compared with the limit.
+                            // item. Otherwise a group is closed before the file that would take
+                            // its total past the limit.
                             if (fInfo.Length > nSizeLimit)
                             {
                                 throw new ApplicationException(
                                     string.Format("{0}\r\n{1}", Localizer.GetString("EMailTransfer_FileToLarge"), fInfo.FullName));
+                            }
+                            if (nSumSize + fInfo.Length > nSizeLimit)
+                            {
+                                Lists.Add(files);
+                                files = new List<string>();
+                                nSumSize = 0;
                             }
                         }
                         else if (email.LimitType == CLimitedEMail.ELimitType.FilesNumber)
@@ -668,10 +674,8 @@ namespace SimpleSend.BLL
                 {
                     sFullText = File.ReadAllText(sFullTextFileName, Encoding.Default);
                 }
-                // Only all-upper and all-lower spellings are replaced, although the test above
-                // ignores case. A mixed-case tag passes the test and stays in the body.
-                m_sBody = m_sBody.Replace("%FULLTEXT%", sFullText);
-                m_sBody = m_sBody.Replace("%FULLTEXT%".ToLower(), sFullText);
+                // The tag is replaced in any case, as the test above finds it.
+                m_sBody = Regex.Replace(m_sBody, "%FULLTEXT%", match => sFullText, RegexOptions.IgnoreCase);
             }
         }
 
@@ -783,22 +787,27 @@ namespace SimpleSend.BLL
 
             msg.Body = m_sBody;
 
-            if (lstAttachments != null)
+            try
             {
-                for (int i = 0; i < lstAttachments.Count; i++)
+                if (lstAttachments != null)
                 {
-                    if (!string.IsNullOrEmpty(lstAttachments[i]))
+                    for (int i = 0; i < lstAttachments.Count; i++)
                     {
-                        Attachment attachment = new Attachment(lstAttachments[i]);
-                        msg.Attachments.Add(attachment);
+                        if (!string.IsNullOrEmpty(lstAttachments[i]))
+                        {
+                            Attachment attachment = new Attachment(lstAttachments[i]);
+                            msg.Attachments.Add(attachment);
+                        }
                     }
                 }
+                smtpClient.Send(msg);
             }
-            smtpClient.Send(msg);
-            // Attachments hold open file handles. They are released only after a successful Send,
-            // because an exception from Send skips these lines.
-            msg.Attachments.Dispose();
-            msg.Dispose();
+            finally
+            {
+                // Attachments hold open file handles, released whether or not Send succeeded.
+                msg.Attachments.Dispose();
+                msg.Dispose();
+            }
         }
 
         /// <summary>
@@ -915,22 +924,20 @@ namespace SimpleSend.BLL
 
         public string GetMergedBody(List<DataRow> GroupedRows, string sSourceBody)
         {
-            Match match;
-            // Only the first brace block is handled, because a single Match holds one capture
-            // here. Any later blocks are left to the single-row merge.
-            match = Regex.Match(sSourceBody, @"\{(.|\n|\r)*?\}");
-            for (int i = 0; i < match.Captures.Count; i++)
+            // Every brace block is expanded once per grouped row.
+            MatchCollection match = Regex.Matches(sSourceBody, @"\{(.|\n|\r)*?\}");
+            for (int i = 0; i < match.Count; i++)
             {
                 string itemTable = string.Empty;
                 foreach (DataRow drCurrent in GroupedRows)
                 {
-                    // Each row's text is prepended, so rows appear in reverse order. Example: rows
-                    // A, B and C produce "CBA".
-                    itemTable = GetMergedBody(drCurrent, match.Captures[i].Value) + itemTable;
+                    // Each row's text is appended, so rows keep their order. Example: rows A, B
+                    // and C produce "ABC".
+                    itemTable = itemTable + GetMergedBody(drCurrent, match[i].Value);
                     itemTable = itemTable.Replace("{", "");
                     itemTable = itemTable.Replace("}", "");
                 }
-                sSourceBody = sSourceBody.Replace(match.Captures[i].Value, itemTable);
+                sSourceBody = sSourceBody.Replace(match[i].Value, itemTable);
             }
             return sSourceBody;
         }

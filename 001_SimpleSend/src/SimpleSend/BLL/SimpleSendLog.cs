@@ -22,8 +22,8 @@ namespace SimpleSend.BLL
         private static string _sLogText = "";
         private static string _sErrorsText = "";
         /// <summary>
-        /// Set by AddLogError and never cleared here, so once any error is logged, errors-only
-        /// reports keep going out.
+        /// Set by AddLogError and cleared by ResetLog, so an errors-only report goes out only for
+        /// a run that logged an error.
         /// </summary>
         private static bool _bHasErrors = false;
 
@@ -137,9 +137,9 @@ namespace SimpleSend.BLL
             // path.
             string sLogFileName = FileName;
 
-            // GetDirectoryName returns an empty string for a bare file name, and
-            // Directory.CreateDirectory throws on that, so FileName needs a directory part.
-            if (!Directory.Exists(Path.GetDirectoryName(sLogFileName)))
+            // GetDirectoryName returns an empty string for a bare file name, which is written to
+            // the current folder and needs no directory made.
+            if (Path.GetDirectoryName(sLogFileName) != string.Empty && !Directory.Exists(Path.GetDirectoryName(sLogFileName)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(sLogFileName));
             }
@@ -336,11 +336,13 @@ namespace SimpleSend.BLL
         }
 
         /// <summary>
-        /// Clears only the main text; the error text and _bHasErrors carry over to the next run.
+        /// Clears the main text, the error text and _bHasErrors for the next run.
         /// </summary>
         public static void ResetLog()
         {
             _sLogText = string.Empty;
+            _sErrorsText = string.Empty;
+            _bHasErrors = false;
         }
 
         public static void SetOptionFromProject(CProject project)

@@ -321,11 +321,7 @@ namespace SimpleSend.Forms
 					return;
 				}
 				bool useTls = cboFTPMode.SelectedIndex != 0;
-				var enableSsl = false;
-				// The SSL checkbox is passed on only when Tag holds a CFtpTransferOptions;
-				// otherwise the browser is built without SSL.
-				if( Tag is CFtpTransferOptions )
-					enableSsl = chkEnableSsl.Checked;
+				var enableSsl = chkEnableSsl.Checked;
 				flvFTP.Browser = new CFtpBrowser( "ftp://" + txtHost.Text, txtUserName.Text, txtPassword.Text, txtPort.Text, useTls, enableSsl, cboFTPTransferMode.SelectedIndex );
 				// Subscribe before InitializeView so the connection's own commands reach the log.
 				flvFTP.Browser.LoggingEvent += LoggingEvent;

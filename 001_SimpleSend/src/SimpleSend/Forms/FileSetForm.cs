@@ -140,9 +140,10 @@ namespace SimpleSend.Forms
                 {
                     ListViewItem item = new ListViewItem(Path.GetFileName(list[i]));
                     item.SubItems.Add(Path.GetDirectoryName(list[i]));
-                    // These items get no Name, so the key-based duplicate checks in AddFiles and
-                    // AddDirectory never match them.
-                    item.Tag = new FileInfo(list[i]);
+                    // Tagged and keyed like the items AddFiles makes, so AssociatedObject reads
+                    // them as file set items and the duplicate checks see them.
+                    item.Tag = new BLL.CFileSet.CFile(list[i]);
+                    item.Name = item.Tag.ToString();
                     items[i] = item;
                 }
                 lvTaskFiles.Items.AddRange(items);
@@ -170,7 +171,8 @@ namespace SimpleSend.Forms
 
                     ListViewItem newItem = new ListViewItem(items[i].Text);
                     newItem.SubItems.Add(((FileInfo) items[i].Tag).FullName);
-                    newItem.Tag = items[i].Tag;
+                    newItem.Tag = new BLL.CFileSet.CFile(((FileInfo) items[i].Tag).FullName);
+                    newItem.Name = newItem.Tag.ToString();
                     lvTaskFiles.Items.Add(newItem);
                 }
                 if (items.Count != 0)
@@ -212,7 +214,8 @@ namespace SimpleSend.Forms
                 {
                     ListViewItem newItem = new ListViewItem(fi[i].Name);
                     newItem.SubItems.Add(fi[i].FullName);
-                    newItem.Tag = fi[i];
+                    newItem.Tag = new BLL.CFileSet.CFile(fi[i].FullName);
+                    newItem.Name = newItem.Tag.ToString();
                     items[i] = newItem;
                 }
 
@@ -423,6 +426,7 @@ namespace SimpleSend.Forms
             for (int i = lvTaskFiles.SelectedItems.Count - 1; i >= 0; i--)
             {
                 lvTaskFiles.SelectedItems[i].Remove();
+                MarkDirty();
             }
         }
 
@@ -541,6 +545,9 @@ namespace SimpleSend.Forms
                 }
 
                 lvFiles.DoDragDrop(lvFiles.SelectedItems, DragDropEffects.Copy);
+                // A drag that ends outside the task list brings no mouse-up, so the flag is
+                // cleared here, once the drag is over.
+                m_bIsFilesListViewMousePressed = false;
             }
             catch (Exception ex)
             {
@@ -589,6 +596,7 @@ namespace SimpleSend.Forms
                 }
 
                 ftwFileSystem.DoDragDrop(ftwFileSystem.SelectedNode, DragDropEffects.Copy);
+                m_bIsTreeMousePressed = false;
             }
             catch (Exception ex)
             {

@@ -322,9 +322,10 @@ namespace SimpleSend.Forms {
 
                 m_Project.MoreThanDaily = cbMoreThanDaily.CheckState == CheckState.Checked;
                 m_Project.HoursMins = cboHoursMins.Text;
-                // tbHoursMins must hold a whole number even while it is disabled; empty or
-                // non-numeric text makes long.Parse throw FormatException here.
-                m_Project.Interval = long.Parse(tbHoursMins.Text);
+                // Empty or non-numeric text in tbHoursMins keeps the project's interval.
+                long interval;
+                if (long.TryParse(tbHoursMins.Text, out interval))
+                    m_Project.Interval = interval;
                 m_Project.Frequency = cboFreq.Text;
                 m_Project.Save(m_Project.FileName);
             }
@@ -352,7 +353,9 @@ namespace SimpleSend.Forms {
 
                 m_Project.MoreThanDaily = cbMoreThanDaily.CheckState == CheckState.Checked;
                 m_Project.HoursMins = cboHoursMins.Text;
-                m_Project.Interval = long.Parse(tbHoursMins.Text);
+                long interval;
+                if (long.TryParse(tbHoursMins.Text, out interval))
+                    m_Project.Interval = interval;
                 m_Project.Frequency = cboFreq.Text;
                 m_Project.Save(m_Project.FileName);
             }

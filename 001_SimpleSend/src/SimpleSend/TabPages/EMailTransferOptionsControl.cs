@@ -39,16 +39,18 @@ namespace SimpleSend.TabPages
 
 		public static string BrowseIndexFile()
 		{
-			OpenFileDialog dlg = new OpenFileDialog();
-			dlg.Filter = string.Format("{0} (*.idx)|*.idx|{1} (*.*)|*.*",
-				Localizer.GetString("FileSetControl_IndexFiles"),
-				Localizer.GetString("MainForm_AllFiles"));
-			dlg.RestoreDirectory = true;
-			// Cancel yields an empty string; callers treat that as "no selection" and keep the
-			// current name.
-			if (dlg.ShowDialog() != DialogResult.OK)
-				return string.Empty;
-			return dlg.FileName;
+			using (OpenFileDialog dlg = new OpenFileDialog())
+			{
+				dlg.Filter = string.Format("{0} (*.idx)|*.idx|{1} (*.*)|*.*",
+					Localizer.GetString("FileSetControl_IndexFiles"),
+					Localizer.GetString("MainForm_AllFiles"));
+				dlg.RestoreDirectory = true;
+				// Cancel yields an empty string; callers treat that as "no selection" and keep the
+				// current name.
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return string.Empty;
+				return dlg.FileName;
+			}
 		}
 
 		public static void OpenIndexFile(string sIndexFile)
@@ -181,7 +183,7 @@ namespace SimpleSend.TabPages
 			// refreshed explicitly here; the handler does not use its event arguments, so null is
 			// passed.
 			MatchAndMergeCheckedChanged( this, null );
-			m_isDirty = old;
+			SetDirtyFlagState( old );
 		}
 		public void SetBusinessObject(SimpleSend.BLL.CBusinessObject bizObj) {}
 

@@ -94,8 +94,8 @@ namespace SimpleSend.TabPages
 			SetIndexFileControlsState();
 			SetCleanupControlsState();
 
-			// restore state
-			m_isDirty = oldState;
+			// restore state, telling listeners if the loading changed it
+			SetDirtyFlagState(oldState);
 		}
 
 		/// <summary>
@@ -196,41 +196,44 @@ namespace SimpleSend.TabPages
 
 		private void BrowseDestinationDirClick(object sender, EventArgs e)
 		{
-			FolderBrowserDialog openDlg = new FolderBrowserDialog();
-
-			openDlg.Description = Localizer.GetString("FileSetOptoins_FolderToMoveFiles");
-
-			if (openDlg.ShowDialog() == DialogResult.OK)
+			using (FolderBrowserDialog openDlg = new FolderBrowserDialog())
 			{
-				txtDestinationFolder.Text = openDlg.SelectedPath;
+				openDlg.Description = Localizer.GetString("FileSetOptoins_FolderToMoveFiles");
+
+				if (openDlg.ShowDialog() == DialogResult.OK)
+				{
+					txtDestinationFolder.Text = openDlg.SelectedPath;
+				}
 			}
 		}
 
 		private void btnBrowseIndexFile_Click(object sender, EventArgs e)
 		{
-			OpenFileDialog openDlg = new OpenFileDialog();
-
-			// Filter entries come in description|pattern pairs; the first pair (*.idx) is the
-			// default.
-			openDlg.Filter = $"{Localizer.GetString("FileSetControl_IndexFiles")} (*.idx)|*.idx|{Localizer.GetString("MainForm_AllFiles")} (*.*)|*.*";
-			// Puts the process current directory back after the dialog closes.
-			openDlg.RestoreDirectory = true;
-
-			if (openDlg.ShowDialog() == DialogResult.OK)
+			using (OpenFileDialog openDlg = new OpenFileDialog())
 			{
-				txtIndexFileName.Text = openDlg.FileName;
+				// Filter entries come in description|pattern pairs; the first pair (*.idx) is the
+				// default.
+				openDlg.Filter = $"{Localizer.GetString("FileSetControl_IndexFiles")} (*.idx)|*.idx|{Localizer.GetString("MainForm_AllFiles")} (*.*)|*.*";
+				// Puts the process current directory back after the dialog closes.
+				openDlg.RestoreDirectory = true;
+
+				if (openDlg.ShowDialog() == DialogResult.OK)
+				{
+					txtIndexFileName.Text = openDlg.FileName;
+				}
 			}
 		}
 
 		private void btnBrowseRelativePathPrefix_Click(object sender, EventArgs e)
 		{
-			FolderBrowserDialog openDlg = new FolderBrowserDialog();
-
-			openDlg.Description = Localizer.GetString("FileSetControl_SelectPrefixFolder");
-
-			if (openDlg.ShowDialog() == DialogResult.OK)
+			using (FolderBrowserDialog openDlg = new FolderBrowserDialog())
 			{
-				txtRelativePathPrefix.Text = openDlg.SelectedPath;
+				openDlg.Description = Localizer.GetString("FileSetControl_SelectPrefixFolder");
+
+				if (openDlg.ShowDialog() == DialogResult.OK)
+				{
+					txtRelativePathPrefix.Text = openDlg.SelectedPath;
+				}
 			}
 		}
 		#endregion
@@ -545,6 +548,7 @@ namespace SimpleSend.TabPages
             this.cbSystemFiles.TabIndex = 9;
             this.cbSystemFiles.Text = "Include System Files";
             this.cbSystemFiles.UseVisualStyleBackColor = true;
+            this.cbSystemFiles.CheckedChanged += new System.EventHandler(this.MarkDirtyHandler);
             // 
             // cbHiddenFiles
             // 
@@ -555,6 +559,7 @@ namespace SimpleSend.TabPages
             this.cbHiddenFiles.TabIndex = 8;
             this.cbHiddenFiles.Text = "Include Hidden Files";
             this.cbHiddenFiles.UseVisualStyleBackColor = true;
+            this.cbHiddenFiles.CheckedChanged += new System.EventHandler(this.MarkDirtyHandler);
             // 
             // gbStopFiles
             // 
@@ -578,6 +583,7 @@ namespace SimpleSend.TabPages
             this.cbUseStopFiles.TabIndex = 8;
             this.cbUseStopFiles.Text = "Place stop files in source directories";
             this.cbUseStopFiles.UseVisualStyleBackColor = true;
+            this.cbUseStopFiles.CheckedChanged += new System.EventHandler(this.MarkDirtyHandler);
             // 
             // FileSetOptionsControl
             // 

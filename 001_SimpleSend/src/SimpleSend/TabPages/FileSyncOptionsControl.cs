@@ -30,12 +30,17 @@ namespace SimpleSend.TabPages
             options = (CFileSyncOptions)obj;
             cbUseStopFiles.Checked = options.UseStopFiles;
 
-            // restore state
-            m_isDirty = oldState;
+            // restore state, telling listeners if the loading changed it
+            SetDirtyFlagState(oldState);
 		}
 
 		public void SetBusinessObject(CBusinessObject bizObj)
 		{
+		}
+
+		private void MarkDirtyHandler(object sender, EventArgs e)
+		{
+			MarkDirty();
 		}
 
 		public void UpdateOptions()
@@ -164,6 +169,7 @@ namespace SimpleSend.TabPages
             this.cbUseStopFiles.TabIndex = 8;
             this.cbUseStopFiles.Text = "Place stop files in destination directories";
             this.cbUseStopFiles.UseVisualStyleBackColor = true;
+            this.cbUseStopFiles.CheckedChanged += new System.EventHandler(this.MarkDirtyHandler);
             // 
             // FileSyncOptionsControl
             // 

@@ -37,7 +37,7 @@ namespace SimpleSend.TabPages
 		{
 			bool oldState = m_isDirty;
 			load();
-			m_isDirty = oldState;
+			SetDirtyFlagState(oldState);
 		}
 
 		protected void MarkDirtyHandler(object sender, EventArgs e)

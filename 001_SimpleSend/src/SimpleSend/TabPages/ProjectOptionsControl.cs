@@ -55,9 +55,9 @@ namespace SimpleSend.TabPages
             // to make the enabled states match the loaded setting either way.
             chbEnableLogging_CheckedChanged( this, null );
 
-            // The flag is put back directly rather than through SetDirtyFlagState, so no
-            // StateChanged is raised here.
-            m_isDirty = oldIsDirty;
+            // Put back through SetDirtyFlagState, so listeners that saw the page turn dirty hear
+            // that it is clean again.
+            SetDirtyFlagState( oldIsDirty );
         }
 
         /// <summary>
@@ -123,18 +123,20 @@ namespace SimpleSend.TabPages
 
         private void btnLogFileNameBrowse_Click( object sender, EventArgs e )
         {
-            SaveFileDialog sfD = new SaveFileDialog();
-            sfD.DefaultExt = "log";
-            sfD.FileName = txtLogFileName.Text;
-            sfD.Filter = String.Format( "{0} (*.log)|*.log|{1} (*.*)|*.*", Localizer.GetString( "ProjectOptionsControl_LogFiles" ), Localizer.GetString( "MainForm_AllFiles" ) );
-            // The dialog only picks a name, so picking an existing file raises no prompt; whether
-            // it is overwritten is set by chbOverwriteLogs.
-            sfD.OverwritePrompt = false;
-            sfD.RestoreDirectory = true;
-            if ( sfD.ShowDialog() == DialogResult.OK )
+            using ( SaveFileDialog sfD = new SaveFileDialog() )
             {
-                // Setting the text raises TextChanged, which marks the page dirty.
-                txtLogFileName.Text = sfD.FileName;
+                sfD.DefaultExt = "log";
+                sfD.FileName = txtLogFileName.Text;
+                sfD.Filter = String.Format( "{0} (*.log)|*.log|{1} (*.*)|*.*", Localizer.GetString( "ProjectOptionsControl_LogFiles" ), Localizer.GetString( "MainForm_AllFiles" ) );
+                // The dialog only picks a name, so picking an existing file raises no prompt;
+                // whether it is overwritten is set by chbOverwriteLogs.
+                sfD.OverwritePrompt = false;
+                sfD.RestoreDirectory = true;
+                if ( sfD.ShowDialog() == DialogResult.OK )
+                {
+                    // Setting the text raises TextChanged, which marks the page dirty.
+                    txtLogFileName.Text = sfD.FileName;
+                }
             }
         }
 

@@ -73,6 +73,7 @@ namespace SimpleSend.Utils
         public const string LOCALIZER_RESOURCE_BASE_NAME = "SimpleSend.SimpleSendResource";
         public const string FTP_PROTOCOL = "ftp://";
         public const string HTTP_PROTOCOL = "http://";
+        public const string HTTPS_PROTOCOL = "https://";
         public const int DEFAULT_EMAIL_SIZE_LIMIT = 1024;
         public const int DEFAULT_EMAIL_FILES_LIMIT = 1;
         public const string DNS = "DSN=";

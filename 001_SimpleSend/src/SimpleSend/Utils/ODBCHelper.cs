@@ -76,9 +76,11 @@ namespace SimpleSend.Utils
                     // iterate through tables and views and build list
                     for( int i = 0; i < ( drTables.Length + drViews.Length ); i++ )
                     {
+                        // A view the tables schema already listed is not added twice.
                         if( i >= drTables.Length )
                         {
-                            list.Add( Convert.ToString( drViews[i - drTables.Length]["TABLE_NAME"] ) );
+                            if( !list.Contains( Convert.ToString( drViews[i - drTables.Length]["TABLE_NAME"] ) ) )
+                                list.Add( Convert.ToString( drViews[i - drTables.Length]["TABLE_NAME"] ) );
                         }
                         else
                         {
@@ -146,8 +148,12 @@ namespace SimpleSend.Utils
         public DataTable GetDataTableKeepOpen( string sTableName )
         {
             // The connection and adapter are stored in fields and left open so UpdateFlagField and
-            // UpdateDataTable can reuse them; CloseConnection must be called afterwards, and each
-            // call replaces the previous connection without closing it.
+            // UpdateDataTable can reuse them; CloseConnection must be called afterwards. A second
+            // call closes the previous connection, and a failed read closes its own.
+            if( dbcConn != null )
+            {
+                dbcConn.Close();
+            }
             dbcConn = Connection;
 
             DataTable dt = new DataTable();
@@ -161,8 +167,16 @@ namespace SimpleSend.Utils
             ddaAdapter.SelectCommand = command;
 
 
-            dbcConn.Open();
-            ddaAdapter.Fill( dt );
+            try
+            {
+                dbcConn.Open();
+                ddaAdapter.Fill( dt );
+            }
+            catch
+            {
+                dbcConn.Close();
+                throw;
+            }
 
             try
             {
@@ -186,6 +200,10 @@ namespace SimpleSend.Utils
         /// <param name="sTableName">Table to retrieve</param>
         public DataTable GetDataTableSortedKeepOpen( string sTableName, string sSortBy, bool needsUpdate )
         {
+            if( dbcConn != null )
+            {
+                dbcConn.Close();
+            }
             dbcConn = Connection;
 
             DataTable dt = new DataTable();
@@ -198,13 +216,21 @@ namespace SimpleSend.Utils
 
             ddaAdapter.SelectCommand = command;
 
-            dbcConn.Open();
-            ddaAdapter.Fill( dt );
-
-            if( needsUpdate )
+            try
             {
-                DbCommandBuilder cmdBuilder = CommandBuilder;
-                ddaAdapter.UpdateCommand = cmdBuilder.GetUpdateCommand();
+                dbcConn.Open();
+                ddaAdapter.Fill( dt );
+
+                if( needsUpdate )
+                {
+                    DbCommandBuilder cmdBuilder = CommandBuilder;
+                    ddaAdapter.UpdateCommand = cmdBuilder.GetUpdateCommand();
+                }
+            }
+            catch
+            {
+                dbcConn.Close();
+                throw;
             }
 
             return dt;
@@ -324,15 +350,15 @@ namespace SimpleSend.Utils
         /// </summary>
         public DbDataReader GetDataReader( string sTableName )
         {
-            // The connection stays open for as long as the reader is used; closing the reader does
-            // not close it unless the caller closes the connection too.
+            // The connection stays open for as long as the reader is used; closing the reader
+            // closes it too.
             DbConnection conn = Connection;
             DbCommand command = Command;
 
             command.CommandText = "SELECT * FROM [" + EscapeName( sTableName ) + "]";
             command.Connection = conn;
             conn.Open();
-            DbDataReader reader = command.ExecuteReader();
+            DbDataReader reader = command.ExecuteReader( CommandBehavior.CloseConnection );
 
             return reader;
         }

@@ -168,7 +168,15 @@ namespace SimpleShared.Utils
             }
             finally
             {
-                OnPopulateViewCompleted(new PopulateViewCompletedEventArgs(_error, _cancelled, m_absolutePath));
+                // A view closed meanwhile has no window left to report to, and the report is
+                // dropped.
+                try
+                {
+                    OnPopulateViewCompleted(new PopulateViewCompletedEventArgs(_error, _cancelled, m_absolutePath));
+                }
+                catch (Exception) when (IsDisposed || Disposing)
+                {
+                }
             }
         }
 

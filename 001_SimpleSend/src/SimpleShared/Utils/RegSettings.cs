@@ -555,15 +555,12 @@ namespace SimpleShared.Utils
             {
                 if (_defaultInputFolder == null)
                 {
-                    // This tests the backing field, not the DefaultConfigFolder property. The
-                    // field stays null until DefaultConfigFolder has been read or set, and
-                    // Directory.Exists(null) is false. Reading DefaultConfigFolder first, with
-                    // that folder present on disk, is what makes the default become <config>\Input
-                    // rather than <startup>\Configs\Input. The same rule holds for the Output, Log
-                    // and Backup folders below.
-                    if (Directory.Exists(_defaultConfigFolder))
+                    // With the DefaultConfigFolder present on disk the default becomes
+                    // <config>\Input rather than <startup>\Configs\Input. The same rule holds for the
+                    // Output, Log and Backup folders below.
+                    if (Directory.Exists(DefaultConfigFolder))
                     {
-                        _defaultInputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Input", _defaultConfigFolder + "\\Input");
+                        _defaultInputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Input", DefaultConfigFolder + "\\Input");
                     }
                     else
                     {
@@ -585,9 +582,9 @@ namespace SimpleShared.Utils
             {
                 if (_defaultOutputFolder == null)
                 {
-                    if (Directory.Exists(_defaultConfigFolder))
+                    if (Directory.Exists(DefaultConfigFolder))
                     {
-                        _defaultOutputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Output", _defaultConfigFolder + "\\Output");
+                        _defaultOutputFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Output", DefaultConfigFolder + "\\Output");
                     }
                     else
                     {
@@ -609,9 +606,9 @@ namespace SimpleShared.Utils
             {
                 if (_defaultLogFolder == null)
                 {
-                    if (Directory.Exists(_defaultConfigFolder))
+                    if (Directory.Exists(DefaultConfigFolder))
                     {
-                        _defaultLogFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Log", _defaultConfigFolder + "\\Logs");
+                        _defaultLogFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Log", DefaultConfigFolder + "\\Logs");
                     }
                     else
                     {
@@ -633,9 +630,9 @@ namespace SimpleShared.Utils
             {
                 if (_defaultBackupFolder == null)
                 {
-                    if (Directory.Exists(_defaultConfigFolder))
+                    if (Directory.Exists(DefaultConfigFolder))
                     {
-                        _defaultBackupFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Backup", _defaultConfigFolder + "\\Backup");
+                        _defaultBackupFolder = LMGetStringSetting("SimpleIndex", "DefaultFolders", "Backup", DefaultConfigFolder + "\\Backup");
                     }
                     else
                     {
@@ -735,7 +732,7 @@ namespace SimpleShared.Utils
         /// </summary>
         public string CUGetStringSetting(string sAppName, string sSection, string sKey)
         {
-            RegistryKey AppKey = Registry.CurrentUser.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
+            using RegistryKey AppKey = Registry.CurrentUser.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
 
             if (AppKey == null)
             {
@@ -751,7 +748,7 @@ namespace SimpleShared.Utils
 
         public string CUGetStringSetting(string sAppName, string sSection, string sKey, string sDefault)
         {
-            RegistryKey AppKey = Registry.CurrentUser.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
+            using RegistryKey AppKey = Registry.CurrentUser.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
 
             if (AppKey == null)
             {
@@ -772,13 +769,8 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey AppKey = Registry.CurrentUser.OpenSubKey(@"Software\" + sAppName + @"\" + sSection, true);
-                if (AppKey == null)
-                {
-                    // CreateSubKey also creates any missing parent keys in the path and returns a
-                    // writable key.
-                    AppKey = Registry.CurrentUser.CreateSubKey(@"Software\" + sAppName + @"\" + sSection);
-                }
+                // Opened, or created when missing, and closed when the method returns.
+                using RegistryKey AppKey = Registry.CurrentUser.OpenSubKey(@"Software\" + sAppName + @"\" + sSection, true) ?? Registry.CurrentUser.CreateSubKey(@"Software\" + sAppName + @"\" + sSection);
                 AppKey.SetValue(sKey, sValue);
             }
             catch
@@ -793,7 +785,7 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey AppKey = Registry.LocalMachine.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
+                using RegistryKey AppKey = Registry.LocalMachine.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
 
                 if (AppKey == null)
                 {
@@ -818,7 +810,7 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey AppKey = Registry.LocalMachine.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
+                using RegistryKey AppKey = Registry.LocalMachine.OpenSubKey(@"Software\" + sAppName + @"\" + sSection);
 
                 if (AppKey == null)
                 {
@@ -843,11 +835,8 @@ namespace SimpleShared.Utils
         {
             try
             {
-                RegistryKey AppKey = Registry.LocalMachine.OpenSubKey(@"Software\" + sAppName + @"\" + sSection, true);
-                if (AppKey == null)
-                {
-                    AppKey = Registry.LocalMachine.CreateSubKey(@"Software\" + sAppName + @"\" + sSection);
-                }
+                // Opened, or created when missing, and closed when the method returns.
+                using RegistryKey AppKey = Registry.LocalMachine.OpenSubKey(@"Software\" + sAppName + @"\" + sSection, true) ?? Registry.LocalMachine.CreateSubKey(@"Software\" + sAppName + @"\" + sSection);
                 AppKey.SetValue(sKey, sValue);
             }
             catch

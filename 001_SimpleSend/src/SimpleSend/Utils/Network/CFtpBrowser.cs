@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.NetworkInformation;
+using System.Text.RegularExpressions;
 
 using FtpLib;
 using SimpleShared.Utils;
@@ -100,9 +101,9 @@ namespace SimpleSend.Utils.Network
         public bool EnableSsl
         {
             get { return m_enableSsl; }
-            // Setting this after construction changes only the field; m_ftp keeps the value copied
-            // in InitializeFtp. The same holds for UsePassive and FTPTransferMode.
-            set { m_enableSsl = value; }
+            // Setting this after construction also reaches the session, as do UsePassive and
+            // FTPTransferMode.
+            set { m_enableSsl = value; m_ftp.EnableSsl = value; }
         }
 
         /// <summary>
@@ -111,7 +112,7 @@ namespace SimpleSend.Utils.Network
         public bool UsePassive
         {
             get { return m_bUsePassive; }
-            set { m_bUsePassive = value; }
+            set { m_bUsePassive = value; m_ftp.UsePassive = value; }
         }
 
         /// <summary>
@@ -148,7 +149,7 @@ namespace SimpleSend.Utils.Network
         public int FTPTransferMode
         {
             get { return m_iFtpTransferMode; }
-            set { m_iFtpTransferMode = value; }
+            set { m_iFtpTransferMode = value; m_ftp.FTPTranfserMode = value; }
         }
         #endregion
 
@@ -304,8 +305,8 @@ namespace SimpleSend.Utils.Network
                             }
                             // The name is cut from the original line, not the collapsed one, so
                             // spaces inside the name survive; it starts one character after column
-                            // 7.
-                            int lastIndex = item.IndexOf(tempArr[7]) + tempArr[7].Length + 1;
+                            // 7, found by counting columns, as its text may also occur earlier.
+                            int lastIndex = Regex.Match(item, @"^(\S+\s+){7}\S+\s").Length;
                             fileName = item.Substring(lastIndex);
                             size = tempArr[4];
                         }
@@ -393,6 +394,10 @@ namespace SimpleSend.Utils.Network
             // Set reporter
             m_reportProgress = reportProgress;
 
+            // Unescape the serverpath so we don't get problems with spaces; done once, so a retry
+            // targets the same folder.
+            absolutePath = Uri.UnescapeDataString(absolutePath);
+
             // Each pass is one attempt; m_reconnectAttempt counts passes and HasMoreAttempts
             // decides whether another follows.
             while (true)
@@ -402,9 +407,6 @@ namespace SimpleSend.Utils.Network
                     // Resetting the baseline keeps the first progress delta of a retry from being
                     // measured against the failed attempt's byte count.
                     m_bytesSent = 0;
-
-                    // Unescape the serverpath so we don't get problems with spaces
-                    absolutePath = Uri.UnescapeDataString(absolutePath);
 
                     try
                     {
@@ -448,15 +450,16 @@ namespace SimpleSend.Utils.Network
                         }
                     }
                     int count = 0;
-                    // Polls every 5 s, up to 60 times (300 s in all). The comparison is exact, so
-                    // absolutePath must match the form GetCurrentDirectory returns.
-                    while (m_ftp.GetCurrentDirectory() != absolutePath && count < 60)
+                    // Polls every 5 s, up to 60 times (300 s in all). A trailing slash on either
+                    // side does not count, so "/test/test3/" matches "/test/test3".
+                    while (m_ftp.GetCurrentDirectory().TrimEnd('/') != absolutePath.TrimEnd('/') && count < 60)
                     {
                         Thread.Sleep(5000);
                         m_ftp.chdir(absolutePath);
                         count++;
                     }
-                    if (count == 60)
+                    // The last chdir may have succeeded, so the folder is checked once more.
+                    if (count == 60 && m_ftp.GetCurrentDirectory().TrimEnd('/') != absolutePath.TrimEnd('/'))
                     {
                         // Code 0 is below 500, so this failure is retried like any transient error
                         // while attempts remain.

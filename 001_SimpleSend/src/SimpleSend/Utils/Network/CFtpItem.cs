@@ -12,7 +12,7 @@ namespace SimpleSend.Utils.Network
         private EFtpItemType m_Type;
         private string m_sName;
         private DateTime m_dtModified;
-        private int m_size;
+        private long m_size;
         private string m_sAbsolutePath;
         private bool m_bProcessed = false;
 		#endregion
@@ -45,9 +45,8 @@ namespace SimpleSend.Utils.Network
                 this.m_dtModified = DateTime.Parse(sModifiedDate);
             else
                 this.m_dtModified = DateTime.Parse("1/1/1900");
-            // Convert.ToInt32 throws FormatException on an empty string and OverflowException for
-            // sizes above int.MaxValue.
-            this.m_size = Convert.ToInt32(size);
+            // Convert.ToInt64 throws FormatException on an empty string; files past 2 GB fit.
+            this.m_size = Convert.ToInt64(size);
             // Only this constructor sets AbsolutePath; items from the other one keep it null.
             this.m_sAbsolutePath = absolutePath;
         }
@@ -92,7 +91,7 @@ namespace SimpleSend.Utils.Network
         /// <summary>
         /// Size of Folder / File
         /// </summary>
-        public int Size
+        public long Size
         {
             get { return m_size; }
         }

@@ -29,9 +29,17 @@ namespace SimpleSend.Utils.Network
             request.ContentType = "text/xml";
             request.ContentLength = 0;
 
-            // GetResponse throws WebException for error statuses such as 404 before the try below,
-            // so that case reaches the caller as an exception, not false.
-            Stream sm = ((HttpWebResponse)request.GetResponse()).GetResponseStream();
+            // A 404 means the path does not exist; any other failure reaches the caller.
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+            {
+                return false;
+            }
+            Stream sm = response.GetResponseStream();
             XmlDocument document = new XmlDocument();
             try
             {
@@ -76,6 +84,7 @@ namespace SimpleSend.Utils.Network
                     int bytesRead = fileStream.Read(buffer, 0, bufferSize);
                     while (bytesRead > 0)
                     {
+                        long lSentBefore = totalbytesRead;
                         try
                         {
                             requestStream.Write(buffer, 0, bytesRead);
@@ -88,7 +97,9 @@ namespace SimpleSend.Utils.Network
                                 reportProgress((int)((totalbytesRead / (decimal)lFileSize * 100)), new CUploadState(lFileSize, totalbytesRead, bytesRead, sFileName));
                             }
                         }
-                        catch (Exception ex)
+                        // Only a failed write is retried; once the chunk is written, an error from
+                        // the progress report leaves the upload rather than sending it again.
+                        catch (Exception ex) when (totalbytesRead == lSentBefore)
                         {
                             // The retry budget covers the whole file, not each chunk; the 51st
                             // failed write throws.
@@ -100,7 +111,7 @@ namespace SimpleSend.Utils.Network
                             }
                             else
                             {
-                                throw new Exception("Error occurred during upload, too many retries. \n{0}", ex);
+                                throw new Exception(string.Format("Error occurred during upload, too many retries. \n{0}", ex.Message), ex);
                             }
                         }
                         bytesRead = fileStream.Read(buffer, 0, bufferSize);

@@ -16,8 +16,8 @@ namespace SimpleShared.Utils.Network
 		}
 
 		/// <summary>
-		/// Reports true only when the PROPFIND reply parses as XML. An error status makes
-		/// GetResponse throw instead of returning false.
+		/// Reports true only when the PROPFIND reply parses as XML, and false for a 404. Any other
+		/// error status reaches the caller.
 		/// </summary>
 		public bool IsFileExists(string strAbsolutePath)
 		{
@@ -26,7 +26,15 @@ namespace SimpleShared.Utils.Network
 			webRequest.ContentType = "text/xml";
 			webRequest.ContentLength = 0;
 
-			HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
+			HttpWebResponse webResponse;
+			try
+			{
+				webResponse = (HttpWebResponse)webRequest.GetResponse();
+			}
+			catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
+			{
+				return false;
+			}
 
 			Stream responseStream = webResponse.GetResponseStream();
 
@@ -81,6 +89,7 @@ namespace SimpleShared.Utils.Network
 					int bytesRead = fileStream.Read(_buffer, 0, fileChunk);
 					while (bytesRead > 0)
 					{
+						long sentBefore = offset;
 						try
 						{
 							sendStrm.Write(_buffer, 0, bytesRead);
@@ -95,7 +104,9 @@ namespace SimpleShared.Utils.Network
 							}
 							
 						}
-						catch (Exception ex)
+						// Only a failed write is retried; once the chunk is written, an error from
+						// the progress report leaves the upload rather than sending it again.
+						catch (Exception ex) when (offset == sentBefore)
 						{
 							if (retryCount++ < maxRetries)
 							{
@@ -106,7 +117,7 @@ namespace SimpleShared.Utils.Network
 							}
 							else
 							{
-								throw new Exception("Error occurred during upload, too many retries. \n{0}", ex);
+								throw new Exception(string.Format("Error occurred during upload, too many retries. \n{0}", ex.Message), ex);
 							}
 						}
 						bytesRead = fileStream.Read(_buffer, 0, fileChunk);
@@ -121,6 +132,8 @@ namespace SimpleShared.Utils.Network
 						}
 				}
 			}
+			// The PUT is complete, checked and its connection free once its response is read.
+			request.GetResponse().Close();
 		}
 	}
 }
