@@ -925,19 +925,19 @@ namespace SimpleSend.BLL
         public string GetMergedBody(List<DataRow> GroupedRows, string sSourceBody)
         {
             // Every brace block is expanded once per grouped row.
-            MatchCollection match = Regex.Matches(sSourceBody, @"\{(.|\n|\r)*?\}");
-            for (int i = 0; i < match.Count; i++)
+            MatchCollection matches = Regex.Matches(sSourceBody, @"\{(.|\n|\r)*?\}");
+            for (int i = 0; i < matches.Count; i++)
             {
                 string itemTable = string.Empty;
                 foreach (DataRow drCurrent in GroupedRows)
                 {
                     // Each row's text is appended, so rows keep their order. Example: rows A, B
                     // and C produce "ABC".
-                    itemTable = itemTable + GetMergedBody(drCurrent, match[i].Value);
+                    itemTable = itemTable + GetMergedBody(drCurrent, matches[i].Value);
                     itemTable = itemTable.Replace("{", "");
                     itemTable = itemTable.Replace("}", "");
                 }
-                sSourceBody = sSourceBody.Replace(match[i].Value, itemTable);
+                sSourceBody = sSourceBody.Replace(matches[i].Value, itemTable);
             }
             return sSourceBody;
         }

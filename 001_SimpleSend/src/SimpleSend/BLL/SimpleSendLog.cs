@@ -137,9 +137,9 @@ namespace SimpleSend.BLL
             // path.
             string sLogFileName = FileName;
 
-            // GetDirectoryName returns an empty string for a bare file name, which is written to
-            // the current folder and needs no directory made.
-            if (Path.GetDirectoryName(sLogFileName) != string.Empty && !Directory.Exists(Path.GetDirectoryName(sLogFileName)))
+            // GetDirectoryName returns an empty string for a bare file name, and
+            // Directory.CreateDirectory throws on that, so FileName needs a directory part.
+            if (!Directory.Exists(Path.GetDirectoryName(sLogFileName)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(sLogFileName));
             }
