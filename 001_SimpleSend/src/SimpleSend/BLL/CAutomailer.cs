@@ -228,6 +228,32 @@ namespace SimpleSend.BLL
 
     #endregion
     /// <summary>
+    /// The attachment paths of a group's message. A template attachment written as "%col%" or
+    /// "%a%;%b%" is read as column names, from every row in the group, so two rows and two columns
+    /// give four paths. Any other attachment is the one merged path.
+    /// </summary>
+    private List<string> GetGroupAttachments(List<DataRow> rows, string sMergedAttachment)
+    {
+      List<string> attachmentList = new List<string>();
+      if (m_Email.Attachment.StartsWith("%") &&
+         m_Email.Attachment.EndsWith("%"))
+      {
+        string[] children = m_Email.Attachment.Split(';');
+        foreach (DataRow d in rows)
+        {
+          foreach (string s in children)
+          {
+            attachmentList.Add(d[s.Replace(
+              "%", String.Empty)].ToString());
+          }
+        }
+      }
+      else
+        attachmentList.Add(sMergedAttachment);
+      return attachmentList;
+    }
+
+    /// <summary>
     /// Sends one message per row, or one per run of rows with the same UniqueValueColumn value. The
     /// rows are sorted on that column, so equal values are next to each other. When UseFlagField is
     /// on and TestMode is off, each row is flagged after its send attempt, even if the send failed.
@@ -292,27 +318,7 @@ namespace SimpleSend.BLL
               List<string> attachmentList = new List<string>();
               string attachmentString = email.Attachment;
               if (!String.IsNullOrEmpty(attachmentString))
-              {
-                attachmentList = new List<string>();
-                // A template attachment written as "%col%" or "%a%;%b%" is read as column names.
-                // Every column is read from every row in the group, so two rows and two columns give
-                // four paths.
-                if (m_Email.Attachment.StartsWith("%") &&
-                   m_Email.Attachment.EndsWith("%"))
-                {
-                  string[] children = m_Email.Attachment.Split(';');
-                  foreach (DataRow d in Rows)
-                  {
-                    foreach (string s in children)
-                    {
-                      attachmentList.Add(d[s.Replace(
-                        "%", String.Empty)].ToString());
-                    }
-                  }
-                }
-                else
-                  attachmentList.Add(attachmentString);
-              }
+                attachmentList = GetGroupAttachments(Rows, attachmentString);
               try
               {
                 if (m_Options.UseMAPI)
@@ -350,23 +356,14 @@ namespace SimpleSend.BLL
               Rows.Add(dr);
               if (bSendAgain)
               {
-                // This message is built without the shared SmtpClient. Its attachment columns are
-                // read from the row as in the group branch.
+                // This message is built without the shared SmtpClient. Its attachments are read
+                // as in the group branch, from the one row now in Rows.
                 email = new CEMail(m_Email);
                 email.MergeEMailFields(Rows);
                 List<string> attachmentAgain = null;
                 attachmentString = email.Attachment;
                 if (!String.IsNullOrEmpty(attachmentString))
-                {
-                  attachmentAgain = new List<string>();
-                  if (m_Email.Attachment.StartsWith("%") && m_Email.Attachment.EndsWith("%"))
-                  {
-                    foreach (string s in m_Email.Attachment.Split(';'))
-                      attachmentAgain.Add(dr[s.Replace("%", String.Empty)].ToString());
-                  }
-                  else
-                    attachmentAgain.Add(attachmentString);
-                }
+                  attachmentAgain = GetGroupAttachments(Rows, attachmentString);
                 try
                 {
                   if (m_Options.UseMAPI)
