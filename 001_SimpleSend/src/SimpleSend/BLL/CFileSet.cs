@@ -158,8 +158,6 @@ namespace SimpleSend.BLL
             m_lstFileInfos = new List<CFileInfo>();
             List<string> lstTemp = new List<string>();
 
-            m_lstFileInfos = new List<CFileInfo>();
-
             if (Options.LoadFilesFromIndex)
             {
                 // The prefix only applies when PrefixFileNames is on. An empty string here makes
@@ -178,8 +176,8 @@ namespace SimpleSend.BLL
                     foreach (string sFile in cdir.Files)
                     {
                         DebugLog.AddToLog("Extracting files from Index File:" + sFile,DiagLevel.Full);
-                        CSimpleIndexFile cFSXML = new CSimpleIndexFile(StringHelper.ReplaceSimpleIndexFolders(sFile), sPrefix);
-                        lstTemp = cFSXML.GetFilesFromIndexFile();
+                        CSimpleIndexFile csf = new CSimpleIndexFile(StringHelper.ReplaceSimpleIndexFolders(sFile), sPrefix);
+                        lstTemp = csf.GetFilesFromIndexFile();
 
                         for (int j = 0; j < lstTemp.Count; j++)
                         {
@@ -305,8 +303,8 @@ namespace SimpleSend.BLL
                     {
 
 
-                        CSimpleIndexFile cFSXML = new CSimpleIndexFile(StringHelper.ReplaceSimpleIndexFolders(sFile), sPrefix);
-                        lstTemp = cFSXML.GetFilesFromIndexFile();
+                        CSimpleIndexFile csf = new CSimpleIndexFile(StringHelper.ReplaceSimpleIndexFolders(sFile), sPrefix);
+                        lstTemp = csf.GetFilesFromIndexFile();
 
                         for (int j = 0; j < lstTemp.Count; j++)
                         {

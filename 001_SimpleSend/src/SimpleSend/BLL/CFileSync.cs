@@ -54,13 +54,13 @@ namespace SimpleSend.BLL
 				// patterns gives three items. A null pattern list adds no items for that key.
 				foreach(string sDestination in this.m_dicItems.Keys)
 				{
-					List<string> lstSourcePatterns = (List<string>)m_dicItems[sDestination];
+					List<string> lstSourcePatterns = m_dicItems[sDestination];
 
 					if(lstSourcePatterns != null)
 					{
 						for(int counter = 0; counter < lstSourcePatterns.Count; counter++)
 						{
-							listItems.Add(new CTransferItem(sDestination, FileSetExtracter.GetFileSet((string)lstSourcePatterns[counter])));
+							listItems.Add(new CTransferItem(sDestination, FileSetExtracter.GetFileSet(lstSourcePatterns[counter])));
 						}
 					}
 				}

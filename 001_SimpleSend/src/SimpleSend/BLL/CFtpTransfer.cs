@@ -21,7 +21,7 @@ namespace SimpleSend.BLL
         /// <summary>
         /// Port 21 is the standard FTP control port. It is used when no port is passed in.
         /// </summary>
-        private int m_iPort = 21;
+        private int m_iPort = SimpleSend.Utils.Constants.DEFAULT_FTP_PORT;
         private CFtpTransferOptions m_Options = new CFtpTransferOptions(); 
         private bool m_bUsePassiveMode;
         private bool m_bEnableSsl = false;
@@ -219,23 +219,23 @@ namespace SimpleSend.BLL
             // stop file to claim the folder until this transfer ends.
             if (Options.UseStopFiles)
             {
-                bool notFound = true;
-                while (notFound)
+                bool stopFileFound = true;
+                while (stopFileFound)
                 {
                     try{
-                        Dictionary<string, CFtpItem> targetDirectoryList2 = browser.GetFileItems(item.Destination, false);
+                        Dictionary<string, CFtpItem> stopFileCheckList = browser.GetFileItems(item.Destination, false);
                         // A listing error ends the wait and the upload goes ahead rather than
                         // blocking forever.
-                        notFound = false;  //end loop if stop file not found
-                        foreach (var itemx in targetDirectoryList2)
+                        stopFileFound = false;  //end loop if stop file not found
+                        foreach (var remoteEntry in stopFileCheckList)
                         {
-                            if (itemx.Value.Name == RegSettings.Instance.StopFileName)
+                            if (remoteEntry.Value.Name == RegSettings.Instance.StopFileName)
                             {
-                                notFound = true;   //continue if stop file found in remote
+                                stopFileFound = true;   //continue if stop file found in remote
                                 break;
                             }
                         }
-                        if (notFound)
+                        if (stopFileFound)
                         {
                             // The listing is polled every 5 seconds, with no upper limit on how
                             // long it waits.
@@ -244,7 +244,7 @@ namespace SimpleSend.BLL
                         }
                     } catch
                     {
-                        notFound = false;
+                        stopFileFound = false;
                     }
                 }
                 // The stop file is written to the local temp folder only so it can be uploaded.
@@ -292,18 +292,18 @@ namespace SimpleSend.BLL
                             {
                                 // A KeyNotFoundException here means the file is not on the server.
                                 // It is caught below and the file is uploaded.
-                                CFtpItem item1 = targetDirectoryList[destinationPath];
+                                CFtpItem remoteItem = targetDirectoryList[destinationPath];
                                 // Marking the remote entry here keeps it out of the remove and
                                 // download pass after the loop.
-                                item1.Processed = true;
+                                remoteItem.Processed = true;
 
                                 // file sizes are different
-                                if (item1.Size != fileInfos[j].FileSize)
+                                if (remoteItem.Size != fileInfos[j].FileSize)
                                 {
                                     // When sizes differ and the remote copy is at least as new,
                                     // DownloadNewer takes priority over OverwriteOldRemote. If
                                     // neither is set, the code falls through and uploads.
-                                    if (item1.Date >= fileInfos[j].ModifiedDate)
+                                    if (remoteItem.Date >= fileInfos[j].ModifiedDate)
                                     {
                                         // Other file is newer, we may want to down load both files and rename one of the files.
                                         if (m_Options.DownloadNewer)
@@ -414,17 +414,17 @@ namespace SimpleSend.BLL
                     // wins) or downloaded.
                     foreach (KeyValuePair<string, CFtpItem> valuepair in targetDirectoryList)
                     {
-                        CFtpItem item2 = valuepair.Value;
-                        if (!item2.Processed)
+                        CFtpItem remoteItem = valuepair.Value;
+                        if (!remoteItem.Processed)
                         {
                             if (m_Options.RemoveRemote)
                             {
-                                browser.RemoveFile(item2.AbsolutePath + "/" + item2.Name);
+                                browser.RemoveFile(remoteItem.AbsolutePath + "/" + remoteItem.Name);
                                 if (doEvents)
                                 {
-                                    base.RaiseRemoteFileRemoved(this, new UploadedFileEventArgs(item2.AbsolutePath + "/" + item2.Name));
+                                    base.RaiseRemoteFileRemoved(this, new UploadedFileEventArgs(remoteItem.AbsolutePath + "/" + remoteItem.Name));
                                 }
-                                DebugLog.AddToLog("Remote file " + item2.AbsolutePath + "/" + item2.Name + " removed.", Simple.FileFunctions.DiagLevel.Moderate);
+                                DebugLog.AddToLog("Remote file " + remoteItem.AbsolutePath + "/" + remoteItem.Name + " removed.", Simple.FileFunctions.DiagLevel.Moderate);
                                 continue;
                             }
                             // Should we download this extra remote file?
@@ -445,33 +445,31 @@ namespace SimpleSend.BLL
                                 }
                                 try
                                 {
-                                    string sPath3 = sLocalPath + @"\" + item2.AbsolutePath.Replace(item.Destination, "").Replace(@"/", @"\") + item2.Name;
-                                    // The value built on the previous line is overwritten here.
-                                    // The path is rebuilt in steps so the separator is added only
+                                    // The path is built in steps so the separator is added only
                                     // when there is a subfolder.
-                                    sPath3 = sLocalPath + @"\";
-                                    sPath3 += item2.AbsolutePath.Replace(item.Destination, "").Replace(@"/", @"\");
-                                    sPath3 = sPath3.Replace(@"\\", @"\");
-                                    if (sPath3 != sLocalPath+ @"\")  
+                                    string sDownloadPath = sLocalPath + @"\";
+                                    sDownloadPath += remoteItem.AbsolutePath.Replace(item.Destination, "").Replace(@"/", @"\");
+                                    sDownloadPath = sDownloadPath.Replace(@"\\", @"\");
+                                    if (sDownloadPath != sLocalPath+ @"\")  
                                     {
-                                        sPath3 += @"\";
+                                        sDownloadPath += @"\";
                                     }
-                                    sPath3 += item2.Name;
+                                    sDownloadPath += remoteItem.Name;
 
                                     // Remote names are mapped onto a local path, so anything that
                                     // resolves outside the local root, for example through "..",
                                     // is skipped.
-                                    if (!IsInsideDirectory(sLocalPath, sPath3))
+                                    if (!IsInsideDirectory(sLocalPath, sDownloadPath))
                                     {
-                                        DebugLog.AddToLog("Remote file " + item2.AbsolutePath + "/" + item2.Name + " was not downloaded because its local path lies outside " + sLocalPath + ".", Simple.FileFunctions.DiagLevel.Low);
+                                        DebugLog.AddToLog("Remote file " + remoteItem.AbsolutePath + "/" + remoteItem.Name + " was not downloaded because its local path lies outside " + sLocalPath + ".", Simple.FileFunctions.DiagLevel.Low);
                                         continue;
                                     }
 
-                                    browser.DownloadFile(sPath3, item2.AbsolutePath + "/" + item2.Name, worker);
-                                    DebugLog.AddToLog("Remote file " + item2.AbsolutePath + "/" + item2.Name + " was downloaded.", Simple.FileFunctions.DiagLevel.Moderate);
+                                    browser.DownloadFile(sDownloadPath, remoteItem.AbsolutePath + "/" + remoteItem.Name, worker);
+                                    DebugLog.AddToLog("Remote file " + remoteItem.AbsolutePath + "/" + remoteItem.Name + " was downloaded.", Simple.FileFunctions.DiagLevel.Moderate);
                                     if (doEvents)
                                     {
-                                        base.RaiseFileDownloaded(this, new UploadedFileEventArgs(sPath3));
+                                        base.RaiseFileDownloaded(this, new UploadedFileEventArgs(sDownloadPath));
                                     }
                                 }
                                 catch (Exception e)
@@ -480,9 +478,9 @@ namespace SimpleSend.BLL
                                     // on with the next remote file.
                                     if (doEvents)
                                     {
-                                        base.RaiseTransferError(this, new TransferErrorFileEventArgs(item2.AbsolutePath + "/" + item2.Name, e));
+                                        base.RaiseTransferError(this, new TransferErrorFileEventArgs(remoteItem.AbsolutePath + "/" + remoteItem.Name, e));
                                     }
-                                    DebugLog.AddToLog("Error downloading " + item2.AbsolutePath + "/" + item2.Name + ": " + e.Message, Simple.FileFunctions.DiagLevel.Low);
+                                    DebugLog.AddToLog("Error downloading " + remoteItem.AbsolutePath + "/" + remoteItem.Name + ": " + e.Message, Simple.FileFunctions.DiagLevel.Low);
                                 }
 
                                 continue;

@@ -292,19 +292,19 @@ namespace SimpleSend.BLL
             email.CheckEMailBeforeSending();
 
             // Calculation the number of emails depending on the limits
-            List<List<string>> Lists = new List<List<string>>();
+            List<List<string>> mailFileLists = new List<List<string>>();
             if (m_Options.EnableMatchAndMerge)
             {
                 // Adding one file to one email
                 // in order to use the indexfile
                 for (int i = 0; i < item.FileSet.FileNames.Count; i++)
                 {
-                    List<string> oneFiles = new List<string>();
+                    List<string> singleFile = new List<string>();
                     // In match-and-merge mode every file gets its own message, because index-file
                     // fields are looked up per file name. The size and count limits are not
                     // applied in this mode.
-                    oneFiles.Add(item.FileSet.FileNames[i]);
-                    Lists.Add(oneFiles);
+                    singleFile.Add(item.FileSet.FileNames[i]);
+                    mailFileLists.Add(singleFile);
                 }
             }
             else
@@ -331,7 +331,7 @@ namespace SimpleSend.BLL
                             }
                             if (nSumSize + fInfo.Length > nSizeLimit)
                             {
-                                Lists.Add(files);
+                                mailFileLists.Add(files);
                                 files = new List<string>();
                                 nSumSize = 0;
                             }
@@ -343,7 +343,7 @@ namespace SimpleSend.BLL
                             // 1. A limit of 0 or less closes an empty group before the first file.
                             if (filesNumber >= email.NumberFilesLimit)
                             {
-                                Lists.Add(files);
+                                mailFileLists.Add(files);
                                 files = new List<string>();
                                 filesNumber = 0;
                             }
@@ -367,10 +367,10 @@ namespace SimpleSend.BLL
                                                                                              Localizer.GetString("EMailTransfer_AttachmentFileNotFound"))));
                     }
                 }
-                // The last partial group is kept. If no file exists, Lists stays empty and nothing
+                // The last partial group is kept. If no file exists, mailFileLists stays empty and nothing
                 // is sent.
                 if (files.Count > 0)
-                    Lists.Add(files);
+                    mailFileLists.Add(files);
             }
 
 
@@ -392,16 +392,16 @@ namespace SimpleSend.BLL
 
             }
             // Send email
-            for (int i = 0; i < Lists.Count; i++)
+            for (int i = 0; i < mailFileLists.Count; i++)
             {
                 // Each message starts from a copy of the template, so merged values never leak
                 // into the next message. Only the CEMail fields are copied; the limit settings of
                 // CLimitedEMail are not.
-                CEMail newEmail = new CEMail((CEMail)email);
+                CEMail newEmail = new CEMail(email);
                 ApplicationException ae = null;
                 if (m_Options.EnableMatchAndMerge)
                 {
-                    string sFileName = Lists[i][0].ToLower();
+                    string sFileName = mailFileLists[i][0].ToLower();
                     bool bMergeEmailFields = false;
                     foreach (string sFileNameFromIndexFile in lstFileNamesFromIndexFile)
                     {
@@ -415,7 +415,7 @@ namespace SimpleSend.BLL
                     }
                     // The original casing is restored before merging and before the error text is
                     // built.
-                    sFileName = Lists[i][0];
+                    sFileName = mailFileLists[i][0];
 
                     if (bMergeEmailFields)
                     {
@@ -437,26 +437,26 @@ namespace SimpleSend.BLL
                         if (!m_Options.UseMAPI)
                         {
                             newEmail.SendEMailSMTP(m_Options.ServerName, m_Options.From, m_Options.From,
-                                Lists[i], m_Options.PortNumber, m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
+                                mailFileLists[i], m_Options.PortNumber, m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
                         }
                         else // Uses Simple MAPI
                         {
-                            newEmail.SendEMailMAPI(Lists[i], Options.PrepareEMails);
+                            newEmail.SendEMailMAPI(mailFileLists[i], Options.PrepareEMails);
                         }
                     }
 
-                    for (int j = 0; j < Lists[i].Count; j++)
+                    for (int j = 0; j < mailFileLists[i].Count; j++)
                     {
-                        FileInfo fInfo = new FileInfo(Lists[i][j]);
+                        FileInfo fInfo = new FileInfo(mailFileLists[i][j]);
                         // The length is cast to int, so this value is only exact for files under 2
                         // GB. FileInfo.Length throws when a file was deleted after grouping, and
                         // that is handled by the catch below.
                         int nFileSize = (int)fInfo.Length;
-                        CUploadState us = new CUploadState(nFileSize, nFileSize, nFileSize, Lists[i][j]);
+                        CUploadState us = new CUploadState(nFileSize, nFileSize, nFileSize, mailFileLists[i][j]);
                         us.Tag = ae == null ? StateSent : StateFailed;
                         worker(100, us);
                         if (doEvents)
-                            this.RaiseFileUploaded(this, new UploadedFileEventArgs(Lists[i][j], ae));
+                            this.RaiseFileUploaded(this, new UploadedFileEventArgs(mailFileLists[i][j], ae));
                     }
                 }
                 catch (Exception ex)
@@ -466,7 +466,7 @@ namespace SimpleSend.BLL
                     // next group.
                     if (doEvents)
                         this.RaiseTransferError(this,
-                            new TransferErrorFileEventArgs(Lists[i], ex));
+                            new TransferErrorFileEventArgs(mailFileLists[i], ex));
                     MessageBoxProcessor.Show("Failed sending email. " + ex.Message, MessageBoxButtons.OK);
                 }
             }
@@ -639,8 +639,8 @@ namespace SimpleSend.BLL
                            
             // This is true when any field contains text between two '%' signs, including a single
             // literal pair such as "50% to 60%".
-            Regex reg1 = new Regex( "%.+%" );
-            return reg1.IsMatch( m_sTo ) || reg1.IsMatch( m_sSubject ) || reg1.IsMatch( m_sBody );
+            Regex fieldPattern = new Regex( "%.+%" );
+            return fieldPattern.IsMatch( m_sTo ) || fieldPattern.IsMatch( m_sSubject ) || fieldPattern.IsMatch( m_sBody );
 
         }  
 
@@ -1033,8 +1033,8 @@ namespace SimpleSend.BLL
             FilesNumber
         }
 
-        private int m_iSizeLimit = 1024;
-        private int m_iNumberFilesLimit = 1;
+        private int m_iSizeLimit = SimpleSend.Utils.Constants.DEFAULT_EMAIL_SIZE_LIMIT;
+        private int m_iNumberFilesLimit = SimpleSend.Utils.Constants.DEFAULT_EMAIL_FILES_LIMIT;
         private ELimitType m_LimitType = ELimitType.FilesNumber;
         #endregion
 
@@ -1053,8 +1053,8 @@ namespace SimpleSend.BLL
 
         public CLimitedEMail()
         {
-            m_iNumberFilesLimit = 1;
-            m_iSizeLimit = 1024;
+            m_iNumberFilesLimit = SimpleSend.Utils.Constants.DEFAULT_EMAIL_FILES_LIMIT;
+            m_iSizeLimit = SimpleSend.Utils.Constants.DEFAULT_EMAIL_SIZE_LIMIT;
             m_LimitType = ELimitType.FilesNumber;
         }
         

@@ -125,7 +125,7 @@ namespace SimpleSend.BLL
 			// A port that does not parse aborts the whole project load.
 			if (! int.TryParse(reader.ReadLine(), out nPort))
 			{
-				ftpTransfer.Port = 21;
+				ftpTransfer.Port = SimpleSend.Utils.Constants.DEFAULT_FTP_PORT;
 				throw new ApplicationException("Error opening project");
 			}
 			ftpTransfer.Port = nPort;

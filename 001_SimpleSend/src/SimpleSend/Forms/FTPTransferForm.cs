@@ -167,7 +167,7 @@ namespace SimpleSend.Forms
 					selectedFolders.Add( lvDirectories.Items[i].Text, (List<string>)lvDirectories.Items[i].Tag );
 				int port;
 				if( !int.TryParse( txtPort.Text, out port ) )
-					port = 21;
+					port = SimpleSend.Utils.Constants.DEFAULT_FTP_PORT;
 				// Selected index 1 (Passive) converts to true and index 0 (Active) to false.
 				CFtpTransfer ftpTransfer = new CFtpTransfer( Name, txtUserName.Text, txtPassword.Text, txtHost.Text, selectedFolders, port, Convert.ToBoolean( cboFTPMode.SelectedIndex ), chkEnableSsl.Checked, cboFTPTransferMode.SelectedIndex );
 				// Transfer options travel in the form's Tag between load and save.

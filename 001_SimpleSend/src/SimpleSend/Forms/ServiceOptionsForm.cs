@@ -110,7 +110,7 @@ namespace SimpleSend.Forms {
 		/// </summary>
 		private void ScheduleSystemAccount() {
 			try {
-				string program = String.Format("\"{0}\" \"{1}\" {2}", Application.ExecutablePath, m_Project.FileName, "/run");
+				string program = String.Format("\"{0}\" \"{1}\" {2}", Application.ExecutablePath, m_Project.FileName, SimpleSend.Utils.Constants.RUN_ARGUMENT);
 
 				// Keeps only the date of the start picker and adds the time of day of the time
 				// picker, e.g. the chosen day at 00:00 plus 14:30 gives that day at 14:30.
@@ -179,7 +179,7 @@ namespace SimpleSend.Forms {
 					existingTaskNames[loop] = existingTaskNames[loop].Replace(JobExtension,"");
 				}
 				// Create unique name
-				targetScheduledTaskName = StringHelper.GetNumerableName(existingTaskNames, "SimpleSend Task ");
+				targetScheduledTaskName = StringHelper.GetNumerableName(existingTaskNames, SimpleSend.Utils.Constants.DEFAULT_SHEDULED_TASK_NAME);
 
 				// Create a new Task				
 				TaskScheduler.Task t = st.CreateTask(targetScheduledTaskName);				
@@ -194,7 +194,7 @@ namespace SimpleSend.Forms {
 				t.Comment = Localizer.GetString("AddSheduledTaskForm_SheduledTaskDefaultName");
 
 				// Set the parameters
-				t.Parameters = string.Format("\"{0}\" {1}", m_Project.FileName, "/run");
+				t.Parameters = string.Format("\"{0}\" {1}", m_Project.FileName, SimpleSend.Utils.Constants.RUN_ARGUMENT);
 
 				TaskScheduler.Trigger trigger = null;
 
@@ -442,7 +442,7 @@ namespace SimpleSend.Forms {
 			}
 			SetStatus();
 		}
-		private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e) {
+		private void cboHoursMins_SelectedIndexChanged(object sender, System.EventArgs e) {
 		
 		}
 
@@ -712,7 +712,7 @@ namespace SimpleSend.Forms {
             this.cboHoursMins.Name = "cboHoursMins";
             this.cboHoursMins.Size = new System.Drawing.Size(66, 21);
             this.cboHoursMins.TabIndex = 7;
-            this.cboHoursMins.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.cboHoursMins.SelectedIndexChanged += new System.EventHandler(this.cboHoursMins_SelectedIndexChanged);
             // 
             // lblDailyFrequency
             // 

@@ -48,9 +48,9 @@ namespace SimpleSend.Utils
         /// </summary>
         public static string[] GetAvailableCultureNames()
         {
-            string[] rst = new string[m_dicCultureToLang.Keys.Count];
-            m_dicCultureToLang.Keys.CopyTo(rst, 0);
-            return rst;
+            string[] cultureNames = new string[m_dicCultureToLang.Keys.Count];
+            m_dicCultureToLang.Keys.CopyTo(cultureNames, 0);
+            return cultureNames;
         }
         public static bool IsCultureAvailable(string cultureName)
         {

@@ -659,7 +659,7 @@ namespace SimpleSend.Utils.Network
                 m_bytesSent = e.BytesSent;
 
                 // The delta goes into BytesRead and the running total into SentBytes.
-                CUploadState ups = new CUploadState((long)e.FileSize, (long)e.BytesSent, (long)bytesChanged, e.FileName);
+                CUploadState ups = new CUploadState(e.FileSize, e.BytesSent, bytesChanged, e.FileName);
 
                 //Display GUI controls for the bytes transfered
                 m_reportProgress((int)e.PercentDone, ups);

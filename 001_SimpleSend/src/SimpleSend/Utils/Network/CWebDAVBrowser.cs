@@ -88,7 +88,7 @@ namespace SimpleSend.Utils.Network
                         try
                         {
                             requestStream.Write(buffer, 0, bytesRead);
-                            totalbytesRead += (long)bytesRead;
+                            totalbytesRead += bytesRead;
 
                             if (reportProgress != null)
                             {
