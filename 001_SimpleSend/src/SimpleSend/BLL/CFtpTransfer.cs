@@ -43,14 +43,14 @@ namespace SimpleSend.BLL
         /// <param name="sPassword">Password used for connect to ftp server</param>
         /// <param name="sHost">Host of ftp server</param>
         /// <param name="dicDirectories">Destination directories</param>
-        /// <param name="sPort">Port of ftp server</param>
+        /// <param name="iPort">Port of ftp server</param>
         /// <param name="bUsePassiveMode">Use passive FTP Transfer</param>
         /// <param name="bEnableSsl">Enable Ssl secure connection</param>
         /// <param name="iFtpTransferMode">FTP Transfer mode</param>
-        public CFtpTransfer(string sName, string sUserName, string sPassword, string sHost, CSerializedSortedDictionary<string, List<string>> dicDirectories, int sPort, bool bUsePassiveMode, bool bEnableSsl, int iFtpTransferMode)
+        public CFtpTransfer(string sName, string sUserName, string sPassword, string sHost, CSerializedSortedDictionary<string, List<string>> dicDirectories, int iPort, bool bUsePassiveMode, bool bEnableSsl, int iFtpTransferMode)
             : base(sName, sUserName, sPassword, sHost, dicDirectories)
         {
-            m_iPort = sPort;
+            m_iPort = iPort;
             m_bUsePassiveMode = bUsePassiveMode;
             m_bEnableSsl = bEnableSsl;
             this.sProtocol = "ftp://";
