@@ -41,9 +41,9 @@ namespace SimpleShared.Utils
 
         public static string[] GetAvailableCultureNames()
         {
-            string[] arr = new string[m_dicCultureToLang.Keys.Count];
-            m_dicCultureToLang.Keys.CopyTo(arr, 0);
-            return arr;
+            string[] cultureNames = new string[m_dicCultureToLang.Keys.Count];
+            m_dicCultureToLang.Keys.CopyTo(cultureNames, 0);
+            return cultureNames;
         }
 
         public static bool IsCultureAvailable(string cultureName)

@@ -626,11 +626,11 @@ namespace SimpleShared.Utils
         /// </summary>
         public string CUGetStringSetting(string sAppName, string sSection, string sKey)
         {
-            using RegistryKey sk1 = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
-            if (sk1 == null)
+            using RegistryKey appKey = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+            if (appKey == null)
                 return "";
             else
-                return sk1.GetValue(sKey, "").ToString();
+                return appKey.GetValue(sKey, "").ToString();
         }
 
         /// <summary>
@@ -638,11 +638,11 @@ namespace SimpleShared.Utils
         /// </summary>
         public string CUGetStringSetting(string sAppName, string sSection, string sKey, string sDefault)
         {
-            using RegistryKey sk1 = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
-            if (sk1 == null)
+            using RegistryKey appKey = Registry.CurrentUser.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+            if (appKey == null)
                 return sDefault;
             else
-                return sk1.GetValue(sKey, sDefault).ToString();
+                return appKey.GetValue(sKey, sDefault).ToString();
         }
 
         /// <summary>
@@ -668,11 +668,11 @@ namespace SimpleShared.Utils
         {
             try
             {
-                using RegistryKey sk1 = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
-                if (sk1 == null)
+                using RegistryKey appKey = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+                if (appKey == null)
                     return "";
                 else
-                    return sk1.GetValue(sKey, "").ToString();
+                    return appKey.GetValue(sKey, "").ToString();
             }
             catch { return ""; }
         }
@@ -684,11 +684,11 @@ namespace SimpleShared.Utils
         {
             try
             {
-                using RegistryKey sk1 = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
-                if (sk1 == null)
+                using RegistryKey appKey = Registry.LocalMachine.OpenSubKey("Software\\" + sAppName + "\\" + sSection);
+                if (appKey == null)
                     return sDefault;
                 else
-                    return sk1.GetValue(sKey, sDefault).ToString();
+                    return appKey.GetValue(sKey, sDefault).ToString();
             }
             catch { return sDefault; }
         }

@@ -318,7 +318,7 @@ namespace SimpleShared.Utils.Data
         {
             get
             {
-                return m_isOleDb ? (DbCommandBuilder)(new System.Data.OleDb.OleDbCommandBuilder((System.Data.OleDb.OleDbDataAdapter)(object)ddaAdapter)) : (DbCommandBuilder)(new System.Data.Odbc.OdbcCommandBuilder((System.Data.Odbc.OdbcDataAdapter)(object)ddaAdapter));
+                return m_isOleDb ? (DbCommandBuilder)(new System.Data.OleDb.OleDbCommandBuilder((System.Data.OleDb.OleDbDataAdapter)ddaAdapter)) : (DbCommandBuilder)(new System.Data.Odbc.OdbcCommandBuilder((System.Data.Odbc.OdbcDataAdapter)ddaAdapter));
             }
         }
 

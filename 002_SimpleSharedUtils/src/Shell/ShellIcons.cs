@@ -124,7 +124,7 @@ namespace SimpleShared.Utils.Shell
             IntPtr hImgSmall;    //the handle to the system image list
             // The system image list belongs to the shell. The tree only borrows the handle, so
             // node image indices are system icon indices.
-            hImgSmall = (IntPtr)GetSystemImageList(IconSize.Small);
+            hImgSmall = GetSystemImageList(IconSize.Small);
 
             // The reply is the tree's previous image list, not an error code.
             SendMessage(tree.Handle, TVM_SETIMAGELIST,
@@ -141,8 +141,7 @@ namespace SimpleShared.Utils.Shell
         public static int GetIconIndex(string path, IconSize iconSize, bool selected)
         {
             SHFILEINFO shfi = new SHFILEINFO();
-            // This is the struct's byte size, passed as cbFileInfo, not a flag set.
-            uint flags = (uint)Marshal.SizeOf (shfi); 
+            uint cbFileInfo = (uint)Marshal.SizeOf (shfi); 
             SHGFI options = SHGFI.SHGFI_SYSICONINDEX | 
                             (iconSize == IconSize.Large ? SHGFI.SHGFI_LARGEICON : SHGFI.SHGFI_SMALLICON);
 
@@ -152,7 +151,7 @@ namespace SimpleShared.Utils.Shell
             // With SHGFI_SYSICONINDEX the return value is the image list handle, or zero on
             // failure. On zero the path is parsed into a PIDL, which also covers shell names that
             // are not plain file paths.
-            if (SHGetFileInfo(path, 0, out shfi, flags, options).Equals(IntPtr.Zero))
+            if (SHGetFileInfo(path, 0, out shfi, cbFileInfo, options).Equals(IntPtr.Zero))
             {
                 //GET FILE INFO FOR SPECIFIC PIDL
                 IntPtr pidl ; 
@@ -166,7 +165,7 @@ namespace SimpleShared.Utils.Shell
                 options |= SHGFI.SHGFI_PIDL;
                 //to indicate that pszPath is the pidl of the item. the iIcon member
                 //of SHFILEINFO retrieves the index of the icon in the image list.
-                SHGetFileInfo (pidl, 0, out shfi, flags, options);
+                SHGetFileInfo (pidl, 0, out shfi, cbFileInfo, options);
                 Marshal.FreeCoTaskMem (pidl); //free the pidl allocated by SHParseDisplayName
             } 
 
@@ -213,7 +212,7 @@ namespace SimpleShared.Utils.Shell
         public static Icon GetIcon(string path, IconSize size, bool selected)
         {
             SHFILEINFO shfi = new SHFILEINFO();
-            uint flags = (uint) Marshal.SizeOf(shfi); 
+            uint cbFileInfo = (uint) Marshal.SizeOf(shfi); 
             SHGFI options = SHGFI.SHGFI_ICON | 
                             (size == IconSize.Large ? SHGFI.SHGFI_LARGEICON : SHGFI.SHGFI_SMALLICON);
             
@@ -221,7 +220,7 @@ namespace SimpleShared.Utils.Shell
                 options |= SHGFI.SHGFI_OPENICON;
             
             // The return value is ignored here. A zero hIcon is what triggers the PIDL fallback.
-            SHGetFileInfo(path, FILE_ATTRIBUTE_NORMAL, out shfi, flags, options);
+            SHGetFileInfo(path, FILE_ATTRIBUTE_NORMAL, out shfi, cbFileInfo, options);
 
             if (shfi.hIcon.Equals(IntPtr.Zero))
             {
@@ -236,7 +235,7 @@ namespace SimpleShared.Utils.Shell
                 options |= SHGFI.SHGFI_PIDL;
                 //to indicate that pszPath is the pidl of the item. the iIcon member
                 //of SHFILEINFO retrieves the index of the icon in the image list.
-                SHGetFileInfo (pidl, FILE_ATTRIBUTE_NORMAL, out shfi, flags, options); 
+                SHGetFileInfo (pidl, FILE_ATTRIBUTE_NORMAL, out shfi, cbFileInfo, options); 
                 Marshal.FreeCoTaskMem (pidl); //free the pidl allocated by SHParseDisplayName
             } 
 
