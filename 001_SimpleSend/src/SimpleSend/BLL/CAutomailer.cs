@@ -96,15 +96,15 @@ namespace SimpleSend.BLL
         switch(m_ConnectionType)
         {
           case EConnectionType.System:
-            str = "DSN="+m_sDNSName;
+            str = SimpleSend.Utils.Constants.DNS + m_sDNSName;
             break;
           case EConnectionType.File:
-            str = "FileDSN="+ m_sDNSFileName;
+            str = SimpleSend.Utils.Constants.FILE_DNS + m_sDNSFileName;
             break;
           case EConnectionType.Access:
-            str = (m_sAccessFileName.EndsWith(".accdb") ?
-              "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" 
-              : "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=") + m_sAccessFileName;
+            str = (m_sAccessFileName.EndsWith(SimpleSend.Utils.Constants.ACCDB_EXTENSION) ?
+              SimpleSend.Utils.Constants.ACCESS_2007_PROVIDER
+              : SimpleSend.Utils.Constants.ACCESS_PROVIDER) + m_sAccessFileName;
             break;
           case EConnectionType.Custom:
             str = m_sCustomConnectionString;

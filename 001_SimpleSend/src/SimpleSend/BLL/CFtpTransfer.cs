@@ -32,7 +32,7 @@ namespace SimpleSend.BLL
         /// </summary>
         public CFtpTransfer()
         {
-            sProtocol = "ftp://";
+            sProtocol = SimpleSend.Utils.Constants.FTP_PROTOCOL;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace SimpleSend.BLL
             m_iPort = iPort;
             m_bUsePassiveMode = bUsePassiveMode;
             m_bEnableSsl = bEnableSsl;
-            this.sProtocol = "ftp://";
+            this.sProtocol = SimpleSend.Utils.Constants.FTP_PROTOCOL;
             m_iFtpTransferMode = iFtpTransferMode;
         }
 

@@ -312,7 +312,7 @@ namespace SimpleSend.Forms
 			try
 			{
 				string url = txtHost.Text.ToLower();
-				if( url.StartsWith( "ftp://" ) || url.StartsWith( "ftp:\\\\" ) )
+				if( url.StartsWith( SimpleSend.Utils.Constants.FTP_PROTOCOL ) || url.StartsWith( "ftp:\\\\" ) )
 					txtHost.Text = txtHost.Text.Remove( 0, 6 );
 				int port;
 				if( !int.TryParse( txtPort.Text, out port ) || !( port >= 0 && port <= 65535 ) )
@@ -322,7 +322,7 @@ namespace SimpleSend.Forms
 				}
 				bool useTls = cboFTPMode.SelectedIndex != 0;
 				var enableSsl = chkEnableSsl.Checked;
-				flvFTP.Browser = new CFtpBrowser( "ftp://" + txtHost.Text, txtUserName.Text, txtPassword.Text, txtPort.Text, useTls, enableSsl, cboFTPTransferMode.SelectedIndex );
+				flvFTP.Browser = new CFtpBrowser( SimpleSend.Utils.Constants.FTP_PROTOCOL + txtHost.Text, txtUserName.Text, txtPassword.Text, txtPort.Text, useTls, enableSsl, cboFTPTransferMode.SelectedIndex );
 				// Subscribe before InitializeView so the connection's own commands reach the log.
 				flvFTP.Browser.LoggingEvent += LoggingEvent;
 				flvFTP.Items.Clear();
