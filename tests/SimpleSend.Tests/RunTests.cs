@@ -105,6 +105,12 @@ namespace SimpleSend.Tests
             project.FTPTransfers[0].Options.DownloadNewer = true;
             project.FTPTransfers[0].Options.RemoveRemote = true;
             project.FTPTransfers[0].Options.UseStopFiles = true;
+            // A second destination holds a file the set lacks, and that transfer downloads it.
+            string sMirror = "/mirror" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(Remote(sMirror));
+            File.WriteAllText(Remote(sMirror + "/back.txt"), "only on the mirror");
+            project.FTPTransfers.Add(FtpTransfer(sMirror, "Set"));
+            project.FTPTransfers[2].Options.DownloadRemote = true;
 
             List<string> lines = Run(project);
 
@@ -115,6 +121,7 @@ namespace SimpleSend.Tests
             Assert.Equal("content of i.txt", File.ReadAllText(Remote(sDestination + "/indexed" + sIndexed + "/i.txt")));
             Assert.Equal("newer content on the server", File.ReadAllText(Path.Combine(sSource, "old.txt")));
             Assert.False(File.Exists(Remote(sDestination + "/extra.txt")));
+            Assert.Equal("only on the mirror", File.ReadAllText(Path.Combine(sSource, "back.txt")));
             Assert.False(File.Exists(Remote(sDestination + "/" + RegSettings.Instance.StopFileName)));
             Assert.Contains(lines, l => l.Contains("Downloaded:"));
         }

@@ -555,11 +555,12 @@ namespace SimpleSend.BLL
         private static bool IsInsideDirectory(string baseDirectory, string path)
         {
             // A trailing separator is added so that "C:\data" does not count as containing
-            // "C:\data2\x". The compare ignores case, as Windows paths do.
+            // "C:\data2\x". The compare ignores case, as Windows paths do. GetFullPath gives the
+            // system's separator, so the check adds that one.
             string baseFull = Path.GetFullPath(baseDirectory + @"\");
-            if (!baseFull.EndsWith(@"\"))
+            if (!baseFull.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                baseFull += @"\";
+                baseFull += Path.DirectorySeparatorChar;
             }
             string full = Path.GetFullPath(path);
             return full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase);
