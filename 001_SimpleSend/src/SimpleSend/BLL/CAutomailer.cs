@@ -254,6 +254,49 @@ namespace SimpleSend.BLL
     }
 
     /// <summary>
+    /// Sends one message through MAPI or SMTP as the options say. Each attachment raises its own
+    /// uploaded event, empty ones skipped when bSkipEmpty is set; a message with no attachments
+    /// reports its recipient instead. A failure is reported with the recipient, and with the
+    /// message's attachment text when bReportAttachment is set.
+    /// </summary>
+    private void SendAndReport(CEMail email, List<string> attachments, bool doEvents,
+      bool bSkipEmpty, bool bReportAttachment)
+    {
+      try
+      {
+        if (m_Options.UseMAPI)
+          email.SendEMailMAPI(attachments, Options.PrepareEMails);
+        else
+          email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
+            m_Options.From, attachments, m_Options.PortNumber,
+            m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
+        if (attachments != null && attachments.Count > 0)
+        {
+          for (int j = 0; j < attachments.Count; j++)
+          {
+            if (bSkipEmpty && String.IsNullOrEmpty(attachments[j]))
+              continue;
+            FileInfo fileinfo = new FileInfo(attachments[j]);
+            if(doEvents)
+              RaiseFileUploaded(this, new UploadedFileEventArgs(
+                attachments[j]));
+          }
+        }
+        else
+        {
+          if(doEvents)
+            RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
+        }
+      }
+      catch (Exception ex)
+      {
+        if(doEvents)
+          RaiseTransferError(this, new TransferErrorFileEventArgs(ex, email.To,
+            bReportAttachment ? email.Attachment : null));
+      }
+    }
+
+    /// <summary>
     /// Sends one message per row, or one per run of rows with the same UniqueValueColumn value. The
     /// rows are sorted on that column, so equal values are next to each other. When UseFlagField is
     /// on and TestMode is off, each row is flagged after its send attempt, even if the send failed.
@@ -319,38 +362,7 @@ namespace SimpleSend.BLL
               string attachmentString = email.Attachment;
               if (!String.IsNullOrEmpty(attachmentString))
                 attachmentList = GetGroupAttachments(Rows, attachmentString);
-              try
-              {
-                if (m_Options.UseMAPI)
-                  email.SendEMailMAPI(attachmentList, Options.PrepareEMails);
-                else
-                  email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
-                    m_Options.From, attachmentList, m_Options.PortNumber,
-                    m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
-                // Each attachment raises its own uploaded event. A message with no attachments
-                // reports its recipient instead.
-                if (attachmentList.Count > 0)
-                {
-                  for (int j = 0; j < attachmentList.Count; j++)
-                  {
-                    FileInfo fileinfo = new FileInfo(attachmentList[j]);
-                    if(doEvents)
-                      RaiseFileUploaded(this, new UploadedFileEventArgs(
-                        attachmentList[j]));
-                  }
-                }
-                else
-                {
-                  if(doEvents)
-                    RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
-                }
-              }
-              catch (Exception ex)
-              {
-                if(doEvents)
-                  RaiseTransferError(this,
-                    new TransferErrorFileEventArgs(ex, email.To));
-              }
+              SendAndReport(email, attachmentList, doEvents, false, false);
               // The row that closed the group starts the next one, so no row is skipped.
               Rows = new List<DataRow>();
               Rows.Add(dr);
@@ -364,37 +376,7 @@ namespace SimpleSend.BLL
                 attachmentString = email.Attachment;
                 if (!String.IsNullOrEmpty(attachmentString))
                   attachmentAgain = GetGroupAttachments(Rows, attachmentString);
-                try
-                {
-                  if (m_Options.UseMAPI)
-                    email.SendEMailMAPI(attachmentAgain, Options.PrepareEMails);
-                  else
-                    email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
-                      m_Options.From, attachmentAgain, m_Options.PortNumber,
-                      m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
-                  if (attachmentAgain != null && attachmentAgain.Count > 0)
-                  {
-                    for (int k = 0; k < attachmentAgain.Count; k++)
-                    {
-                      FileInfo fileinfo = 
-                        new FileInfo(attachmentAgain[k]);
-                      if(doEvents)
-                        RaiseFileUploaded(this, new UploadedFileEventArgs(
-                          attachmentAgain[k]));
-                    }
-                  }
-                  else
-                  {
-                    if(doEvents)
-                      RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
-                  }
-                }
-                catch (Exception ex)
-                {
-                  if(doEvents)
-                    RaiseTransferError(this,
-                      new TransferErrorFileEventArgs(ex, email.To, email.Attachment));
-                }
+                SendAndReport(email, attachmentAgain, doEvents, false, true);
               }
             }
           }
@@ -416,39 +398,7 @@ namespace SimpleSend.BLL
                 attachmentList.Add(attachmentString);
               }
             }
-            try
-            {
-              if (m_Options.UseMAPI)
-                email.SendEMailMAPI(attachmentList, Options.PrepareEMails);
-              else
-                email.SendEMailSMTP(m_Options.ServerName, m_Options.From,
-                  m_Options.From, attachmentList, m_Options.PortNumber,
-                  m_Options.UserName, m_Options.Password, m_Options.UseSSL, m_Options.UseHTML);
-              if (attachmentList != null && attachmentList.Count > 0)
-              {
-                for (int j = 0; j < attachmentList.Count; j++)
-                {
-                  if (!String.IsNullOrEmpty(attachmentList[j]))
-                  {
-                    FileInfo fileinfo = new FileInfo(attachmentList[j]);
-                    if(doEvents)
-                      RaiseFileUploaded(this, new UploadedFileEventArgs(
-                        attachmentList[j]));
-                  }
-                }
-              }
-              else
-              {
-                if(doEvents)
-                  RaiseFileUploaded(this, new UploadedFileEventArgs(email.To));
-              }
-            }
-            catch (Exception ex)
-            {
-              if(doEvents)
-                RaiseTransferError(this,
-                  new TransferErrorFileEventArgs(ex, email.To, email.Attachment));
-            }
+            SendAndReport(email, attachmentList, doEvents, true, true);
           }
           //update flag field
           if(m_Options.UseFlagField && !Options.TestMode)
